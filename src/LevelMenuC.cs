@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// The bar shown over a level, with its edit and share buttons and an extra panel.
+/// </summary>
+public class LevelMenuC : MonoBehaviour {
+	public GameObject bEdit;
+	public GameObject bShare;
+	public GameObject extras;
+
+	public void hideExtras() {
+		extras.SetActive(false);
+	}
+
+	public void toggleExtras() {
+		extras.SetActive(!extras.activeSelf);
+	}
+
+	public void justAppeared() {
+		gameObject.SetActive(true);
+		hideExtras();
+	}
+}
