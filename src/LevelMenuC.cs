@@ -12,10 +12,6 @@ public class LevelMenuC : MonoBehaviour {
 		extras.SetActive(false);
 	}
 
-	public void toggleExtras() {
-		extras.SetActive(!extras.activeSelf);
-	}
-
 	public void justAppeared() {
 		gameObject.SetActive(true);
 		hideExtras();

@@ -40,7 +40,7 @@ public class UIInput : MonoBehaviour
 	string current = string.Empty;
 	// NGUI's caret is made when the input is selected for typing; nothing selects it here.
 	public UITexture mCaret;
-	// The change listeners that the scene wires; setting the value calls each.
+	// The change listeners that the scene wires; a new value calls each.
 	public List<Action> onChange = new List<Action>();
 
 	public string value
@@ -48,6 +48,7 @@ public class UIInput : MonoBehaviour
 		get { return current; }
 		set
 		{
+			if (current == (value ?? string.Empty)) return;
 			current = value ?? string.Empty;
 			foreach (Action a in onChange.ToArray()) a();
 		}

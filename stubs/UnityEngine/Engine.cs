@@ -63,7 +63,14 @@ namespace UnityEngine
 			MethodInfo m = FindMethod(c.GetType(), name);
 			if (m == null) return;
 			try { m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[] { arg }); }
-			catch (TargetInvocationException e) { throw e.InnerException; }
+			catch (TargetInvocationException e) { LogException(e.InnerException); }
+		}
+
+		// As the player does, a script's exception is logged and the frame goes on.
+		public static void LogException(Exception e)
+		{
+			string at = (e.StackTrace ?? string.Empty).Split('\n').Select(l => l.Trim()).FirstOrDefault(l => !l.StartsWith("at System.")) ?? string.Empty;
+			Print("error: " + e.GetType().Name + ": " + e.Message + " " + at);
 		}
 
 		static void Broadcast(string name)

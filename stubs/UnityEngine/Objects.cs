@@ -103,6 +103,14 @@ namespace UnityEngine
 			return null;
 		}
 
+		public T[] GetComponents<T>() where T : class { return components.OfType<T>().ToArray(); }
+
+		public T GetComponentInParent<T>() where T : class
+		{
+			for (Transform t = transform; t != null; t = t.parent) { T c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
+			return null;
+		}
+
 		public T[] GetComponentsInChildren<T>() where T : class
 		{
 			List<T> found = new List<T>();
@@ -217,7 +225,10 @@ namespace UnityEngine
 			if (c.waitingOn is WWW && !((WWW)c.waitingOn).isDone) return;
 			if (c.waitingOn is Coroutine && !((Coroutine)c.waitingOn).done) return;
 			if (Time.time < c.waitUntil) return;
-			if (!c.routine.MoveNext()) { c.done = true; return; }
+			bool more;
+			try { more = c.routine.MoveNext(); }
+			catch (Exception e) { Engine.LogException(e); more = false; }
+			if (!more) { c.done = true; return; }
 			object y = c.routine.Current;
 			c.waitingOn = y;
 			c.waitUntil = y is WaitForSeconds ? Time.time + ((WaitForSeconds)y).seconds : 0;

@@ -122,6 +122,17 @@ namespace UnityEngine
 			return true;
 		}
 
+		// The body a collider belongs to: on its own object or the nearest parent, as in Unity.
+		static Rigidbody2D Body(Component c)
+		{
+			for (Transform t = c.transform; t != null; t = t.parent)
+			{
+				Rigidbody2D rb = t.gameObject.GetComponent<Rigidbody2D>();
+				if (rb != null) return rb;
+			}
+			return null;
+		}
+
 		static bool Live(Component c)
 		{
 			return c != null && !c.destroyPending && c.gameObject.activeInHierarchy && (!(c is Behaviour) || ((Behaviour)c).enabled) && (!(c is Collider) || ((Collider)c).enabled);
@@ -159,8 +170,8 @@ namespace UnityEngine
 				{
 					Collider2D a = cols[i], b = cols[j];
 					if (a.gameObject == b.gameObject || !Live(a) || !Live(b)) continue;
-					Rigidbody2D ra = a.GetComponent<Rigidbody2D>(), rb = b.GetComponent<Rigidbody2D>();
-					if (ra == null && rb == null) continue;
+					Rigidbody2D ra = Body(a), rb = Body(b);
+					if ((ra == null && rb == null) || ra == rb) continue;
 					Vector2 push, point;
 					if (!Overlap(ShapeOf(a), ShapeOf(b), out push, out point)) continue;
 					var key = (a, b);
@@ -175,8 +186,8 @@ namespace UnityEngine
 						continue;
 					}
 					float share = ra != null && rb != null ? 0.5f : 1f;
-					if (ra != null) { a.transform.position = a.transform.position + (Vector3)(push * share); Drop(ra, push); }
-					if (rb != null) { b.transform.position = b.transform.position - (Vector3)(push * share); Drop(rb, -push); }
+					if (ra != null) { ra.transform.position = ra.transform.position + (Vector3)(push * share); Drop(ra, push); }
+					if (rb != null) { rb.transform.position = rb.transform.position - (Vector3)(push * share); Drop(rb, -push); }
 					ContactPoint2D[] contacts = { new ContactPoint2D { point = point } };
 					Collision2D toA = new Collision2D { gameObject = b.gameObject, collider = b, contacts = contacts };
 					Collision2D toB = new Collision2D { gameObject = a.gameObject, collider = a, contacts = contacts };
@@ -195,8 +206,16 @@ namespace UnityEngine
 		// The left button went down: the nearest collider under the pointer gets OnMouseDown.
 		internal static void MouseDown()
 		{
+			Component best = UnderPointer();
+			if (best != null) Send(best.gameObject, "OnMouseDown", null);
+		}
+
+		public static bool AnyColliderUnderPointer() { return UnderPointer() != null; }
+
+		static Component UnderPointer()
+		{
 			Camera cam = Camera.main;
-			if (cam == null) return;
+			if (cam == null) return null;
 			Vector2 p = cam.ScreenToWorldPoint(Input.mousePosition);
 			Shape dot = new Shape { c = p, hx = 1e-4f, hy = 1e-4f };
 			Component best = null;
@@ -205,12 +224,12 @@ namespace UnityEngine
 				if (g.destroyed || !g.activeInHierarchy) continue;
 				foreach (Component c in g.components)
 				{
-					if (!(c is Collider2D || c is Collider) || !Live(c)) continue;
+					if (!(c is Collider2D || c is Collider) || !Live(c) || !g.components.Exists(b => b is MonoBehaviour && Engine.FindMethod(b.GetType(), "OnMouseDown") != null)) continue;
 					Vector2 push, point;
 					if (Overlap(dot, ShapeOf(c), out push, out point) && (best == null || c.transform.position.z < best.transform.position.z)) best = c;
 				}
 			}
-			if (best != null) Send(best.gameObject, "OnMouseDown", null);
+			return best;
 		}
 	}
 }
