@@ -89,8 +89,8 @@ public class Scene
 		return t;
 	}
 
-	// What the scene holds beyond the loader's rule: the bars shared between screens, the text
-	// inputs' change listeners, the editor's atlas, the settings.
+	// What the scene holds beyond the loader's rule: round orbs that belong to no level list, the bars
+	// shared between screens, the text inputs' change listeners, the editor's atlas, the settings.
 	void Wire(bool god)
 	{
 		MenuControl mc = Get<MenuControl>();
@@ -99,6 +99,7 @@ public class Scene
 		LoadScreen ls = Get<LoadScreen>();
 		ScrollViewTweeker svt = Get<ScrollViewTweeker>();
 		mc.godMode = god;
+		foreach (FloatingOrb orb in made.OfType<FloatingOrb>()) orb.mm = null;
 		Get<GameLoop>().EditScreen.SetActive(false);
 		MoleculeFake mf = Get<MoleculeFake>();
 		Loader.Make("proton1", mf.transform);

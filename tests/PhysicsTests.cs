@@ -1,0 +1,65 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class PhysicsTests
+{
+	// A level text: walls round the border, the player at column 3 of row 7, the goal at column 16,
+	// and the given extra tiles (cell index, code).
+	public static string Level(params int[] extra)
+	{
+		int[] cells = new int[300];
+		for (int i = 0; i < 300; i++) if (i % 20 == 0 || i % 20 == 19 || i / 20 == 0 || i / 20 == 14) cells[i] = 1;
+		cells[143] = 4;
+		cells[156] = 2;
+		for (int i = 0; i < extra.Length; i += 2) cells[extra[i]] = extra[i + 1];
+		return "Test:A hint:" + string.Join(",", cells);
+	}
+
+	static Nucleus Player(Play p) { return p.Get<GameLoop>().nArray.First(n => n.isPlayer); }
+
+	[Fact]
+	public void AWallStopsThePlayer()
+	{
+		Play p = new Play();
+		p.Run("press MenuControl levelHit 0 1;hold left;wait 4");
+		float x = Player(p).transform.position.x;
+		Assert.InRange(x, Constants.kMinXBoard + 0.6f, Constants.kMinXBoard + 1.2f);
+		p.Run("wait 1");
+		Assert.Equal(x, Player(p).transform.position.x, 2);
+	}
+
+	[Fact]
+	public void WalkingOntoTheGoalWinsTheLevel()
+	{
+		Play p = new Play();
+		string shown = p.Run("press MenuControl levelHit 0 1;hold right;wait 6;show");
+		Assert.Contains("screens: inner won", shown);
+		Assert.Equal(2, p.Get<MenuControl>().playedList[0][1]);
+	}
+
+	[Fact]
+	public void SpikesRestartTheLevel()
+	{
+		Play p = new Play();
+		p.Get<LevelDrawing>().lm.putLevelMadeText(0, Level(145, 3), false);
+		p.Run("press MenuControl levelHit 100 0");
+		Nucleus first = Player(p);
+		string shown = p.Run("hold right;wait 1.5");
+		Assert.Contains("sound: diedSound", shown);
+		Assert.True(first == null);
+		Assert.True(p.Get<GameLoop>().playing);
+	}
+
+	[Fact]
+	public void ATapMovesALessonToItsNextFrame()
+	{
+		Play p = new Play();
+		p.Run("press MenuControl levelHit 0 0");
+		Lesson1 lesson = Object.FindObjectOfType<Lesson1>();
+		Assert.True(lesson.frame1.activeSelf);
+		p.Run("mouse 512 384;down;up");
+		Assert.False(lesson.frame1.activeSelf);
+		Assert.True(lesson.frame2.activeSelf);
+	}
+}
