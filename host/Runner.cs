@@ -122,15 +122,19 @@ public class Runner
 		var screens = new (string, GameObject)[] { ("title", mc.titleMenu), ("about", mc.aboutMenu), ("max", mc.maxMenu), ("min", mc.minMenu),
 			("level", mc.levelMenu), ("levelW", mc.levelMenuW), ("inner", mc.innerMenu), ("won", mc.wonMenu), ("popup", mc.popUpScreen),
 			("editor", mc.editorScreen.gameObject), ("share", mc.shareScreen.gameObject), ("load", mc.loadScreen.gameObject),
-			("server", mc.sc.gameObject), ("controls", gl.controlPicker) };
+			("server", mc.sc.gameObject), ("controls", gl.controlPicker), ("unlocked", mc.unlockedScreen.gameObject),
+			("invalid", mc.invalidScreen.gameObject), ("copied", mc.shareScreen.copyBar.gameObject), ("palette", gl.EditScreen) };
 		output.WriteLine("screens: " + string.Join(" ", screens.Where(s => s.Item2.activeInHierarchy).Select(s => s.Item1)));
 		foreach (Instruction i in Engine.Scene.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Instruction>()))
 			output.WriteLine("lesson: " + i.gameObject.name.Replace("(Clone)", string.Empty));
-		if (gl.gameObject.activeInHierarchy && gl.ld.currentInfo != null && gl.ld.currentInfo.Length == 300 && (gl.playing || gl.instructionsActive))
+		if (gl.gameObject.activeInHierarchy && gl.ld.currentInfo != null && gl.ld.currentInfo.Length == 300 && (gl.nArray.Count > 0 || gl.instructionsActive))
 		{
 			output.WriteLine("level: round " + gl.catNow + " number " + gl.levelNow + (gl.instructionsActive ? " (lesson)" : string.Empty));
 			output.WriteLine("title: " + gl.titleText.text);
 			output.WriteLine("hint: " + gl.hintText.text.Replace("\n", " / "));
+			if (gl.hintHolder.gameObject.activeInHierarchy) output.WriteLine("hint picture: " + gl.hintHolder.sprite);
+			if (gl.pathEnd.activeInHierarchy) output.WriteLine(string.Format("path marker: ({0:F1}, {1:F1})", gl.pathEnd.transform.position.x, gl.pathEnd.transform.position.y));
+			if (gl.theMeter.gameObject.activeInHierarchy) output.WriteLine("meter:" + (gl.theMeter.pPresent ? " violet" : string.Empty) + (gl.theMeter.oPresent ? " orange" : string.Empty));
 			for (int row = 14; row >= 0; row--)
 				output.WriteLine("  " + new string(Enumerable.Range(0, 20).Select(col => Cell(gl.ld.currentInfo[row * 20 + col])).ToArray()));
 			foreach (Nucleus n in gl.nArray.Where(n => n != null))

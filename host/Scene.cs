@@ -89,7 +89,8 @@ public class Scene
 		return t;
 	}
 
-	// What the scene holds beyond the loader's rule: round orbs that belong to no level list, the bars
+	// What the scene holds beyond the loader's rule: round orbs that belong to no level list, the level's
+	// title, hint and buttons among its menu pieces, the bars
 	// shared between screens, the text inputs' change listeners, the editor's atlas, the settings.
 	void Wire(bool god)
 	{
@@ -100,7 +101,10 @@ public class Scene
 		ScrollViewTweeker svt = Get<ScrollViewTweeker>();
 		mc.godMode = god;
 		foreach (FloatingOrb orb in made.OfType<FloatingOrb>()) orb.mm = null;
-		Get<GameLoop>().EditScreen.SetActive(false);
+		GameLoop gl = Get<GameLoop>();
+		foreach (Component c in new Component[] { gl.titleText, gl.hintText, gl.nextButton, gl.nextSprite, gl.prevButton, gl.prevSprite })
+			c.transform.parent = gl.levelMenuPieces.transform;
+		gl.EditScreen.SetActive(false);
 		MoleculeFake mf = Get<MoleculeFake>();
 		Loader.Make("proton1", mf.transform);
 		Loader.Make("proton2", mf.transform);

@@ -52,6 +52,15 @@ public class PhysicsTests
 	}
 
 	[Fact]
+	public void TimedSpikesKillOnlyWhileOn()
+	{
+		Play p = new Play();
+		p.Get<LevelDrawing>().lm.putLevelMadeText(0, Level(145, 72, 146, 1), false);
+		Assert.DoesNotContain("diedSound", p.Run("press MenuControl levelHit 100 0;hold right;wait 1.5"));
+		Assert.Contains("sound: diedSound", p.Run("wait 2"));
+	}
+
+	[Fact]
 	public void ATapMovesALessonToItsNextFrame()
 	{
 		Play p = new Play();

@@ -8,6 +8,7 @@ public class Play
 	public readonly Scene scene;
 	public readonly Runner runner;
 	readonly StringWriter output = new StringWriter();
+	public readonly string startup;
 
 	public Play(string url = null, bool god = false, string prefs = null)
 	{
@@ -16,6 +17,7 @@ public class Play
 		scene = Scene.Load(url, god);
 		runner = new Runner(scene, output);
 		Engine.Frame();
+		startup = output.ToString();
 	}
 
 	// Runs the command lines and gives what they printed.
