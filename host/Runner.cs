@@ -151,9 +151,9 @@ public class Runner
 		foreach (GameObject g in Engine.Scene.Where(g => g.activeInHierarchy).ToList())
 		{
 			UILabel l = g.GetComponent<UILabel>();
-			if (l != null && l.enabled && l.text != string.Empty && g.GetComponentInParent<FloatingOrb>() == null) output.WriteLine("label " + g.name + ": " + l.text.Replace("\n", " / "));
+			if (l != null && l.enabled && !string.IsNullOrEmpty(l.text) && g.GetComponentInParent<FloatingOrb>() == null) output.WriteLine("label " + g.name + ": " + l.text.Replace("\n", " / "));
 			TextMesh t = g.GetComponent<TextMesh>();
-			if (t != null && t.text != string.Empty) output.WriteLine("text " + g.name + ": " + t.text.Replace("\n", " / "));
+			if (t != null && !string.IsNullOrEmpty(t.text)) output.WriteLine("text " + g.name + ": " + t.text.Replace("\n", " / "));
 		}
 		if (TextEditor.clipboard != string.Empty) output.WriteLine("clipboard: " + TextEditor.clipboard);
 	}
