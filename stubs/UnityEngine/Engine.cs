@@ -190,7 +190,6 @@ namespace UnityEngine
 
 		public static bool GetKey(string k) { return held.Contains(k); }
 		public static bool GetKeyDown(string k) { return down.Contains(k); }
-		public static bool GetKeyUp(string k) { return up.Contains(k); }
 		public static bool GetKey(KeyCode k) { return GetKey(names[k]); }
 		public static bool GetKeyDown(KeyCode k) { return GetKeyDown(names[k]); }
 		public static bool GetMouseButton(int b) { return b == 0 && mouseHeld; }
@@ -231,7 +230,6 @@ namespace UnityEngine
 		public static bool runInBackground;
 		public static void OpenURL(string url) { Engine.Print("open: " + url); }
 		public static void ExternalEval(string script) { Engine.Print("eval: " + script); }
-		public static void ExternalCall(string function, params object[] args) { Engine.Print("call: " + function); }
 	}
 
 	public static class Debug

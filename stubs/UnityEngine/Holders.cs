@@ -101,7 +101,7 @@ namespace UnityEngine
 		int askedAtFrame;
 		string answer;
 		public string error { get; private set; }
-		public string url { get; private set; }
+		readonly string url;
 
 		public WWW(string url)
 		{

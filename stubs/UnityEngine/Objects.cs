@@ -31,8 +31,6 @@ namespace UnityEngine
 			Engine.destroyQueue.Add(o);
 		}
 
-		public static void DestroyImmediate(Object o) { Destroy(o); Engine.FlushDestroys(); }
-
 		public static Object Instantiate(Object original)
 		{
 			GameObject go = original as GameObject;
@@ -81,9 +79,6 @@ namespace UnityEngine
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value) { active = value; }
 		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
 		public T GetComponent<T>() where T : class
 		{
@@ -142,11 +137,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject g in Engine.scene) if (g.name == name && g.activeInHierarchy && !g.destroyed) return g;
-			return null;
-		}
 	}
 
 	public class Component : Object
@@ -157,9 +147,6 @@ namespace UnityEngine
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public Collider2D collider2D { get { return owner.collider2D; } }
-		public Collider collider { get { return owner.collider; } }
-		public Rigidbody2D rigidbody2D { get { return owner.rigidbody2D; } }
-		public Renderer renderer { get { return owner.renderer; } }
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
 		public Component GetComponent(string typeName) { return owner.GetComponent(typeName); }
 		public T[] GetComponentsInChildren<T>() where T : class { return owner.GetComponentsInChildren<T>(); }
@@ -209,8 +196,6 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines) if (c.methodName == methodName) c.done = true;
 		}
 
-		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
-
 		Coroutine Begin(IEnumerator routine, string methodName)
 		{
 			Coroutine c = new Coroutine { routine = routine, methodName = methodName };
@@ -238,14 +223,6 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in coroutines.ToArray()) Step(c);
 			coroutines.RemoveAll(c => c.done);
-		}
-
-		public void Invoke(string methodName, float time) { StartCoroutine(InvokeLater(methodName, time)); }
-
-		IEnumerator InvokeLater(string methodName, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Engine.FindMethod(GetType(), methodName).Invoke(this, null);
 		}
 	}
 
@@ -288,8 +265,7 @@ namespace UnityEngine
 			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
@@ -302,18 +278,12 @@ namespace UnityEngine
 
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
-		public Transform root { get { return parentT == null ? this : parentT.root; } }
 
 		public Transform FindChild(string childName)
 		{
 			foreach (Transform c in children) if (c.gameObject.name == childName) return c;
 			return null;
 		}
-
-		public Transform Find(string childName) { return FindChild(childName); }
-
-		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
-		public void Translate(Vector3 v) { position = position + v; }
 
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
@@ -329,8 +299,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
 	}
 
 	public static class Resources

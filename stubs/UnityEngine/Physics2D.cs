@@ -1,6 +1,7 @@
 // Stand-in for Unity's 2D physics: bodies move by their velocity, circles and axis-aligned boxes
 // overlap, triggers and collisions send their messages, solid colliders push bodies out; and the
-// OnMouseDown that a click on a collider sends. A plain stand-in, not a physics engine.
+// OnMouseDown that a click on a collider sends. A plain stand-in, not a physics engine. One entry
+// of the project's layer matrix is kept: bonded nuclei (layer 14, set by Molecule) ignore each other.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -52,7 +53,6 @@ namespace UnityEngine
 	public class Collision2D
 	{
 		public GameObject gameObject;
-		public Collider2D collider;
 		public ContactPoint2D[] contacts;
 	}
 
@@ -172,6 +172,7 @@ namespace UnityEngine
 					if (a.gameObject == b.gameObject || !Live(a) || !Live(b)) continue;
 					Rigidbody2D ra = Body(a), rb = Body(b);
 					if ((ra == null && rb == null) || ra == rb) continue;
+					if (a.gameObject.layer == 14 && b.gameObject.layer == 14) continue;
 					Vector2 push, point;
 					if (!Overlap(ShapeOf(a), ShapeOf(b), out push, out point)) continue;
 					var key = (a, b);
@@ -189,8 +190,8 @@ namespace UnityEngine
 					if (ra != null) { ra.transform.position = ra.transform.position + (Vector3)(push * share); Drop(ra, push); }
 					if (rb != null) { rb.transform.position = rb.transform.position - (Vector3)(push * share); Drop(rb, -push); }
 					ContactPoint2D[] contacts = { new ContactPoint2D { point = point } };
-					Collision2D toA = new Collision2D { gameObject = b.gameObject, collider = b, contacts = contacts };
-					Collision2D toB = new Collision2D { gameObject = a.gameObject, collider = a, contacts = contacts };
+					Collision2D toA = new Collision2D { gameObject = b.gameObject, contacts = contacts };
+					Collision2D toB = new Collision2D { gameObject = a.gameObject, contacts = contacts };
 					if (!seen) { Send(a.gameObject, "OnCollisionEnter2D", toA); Send(b.gameObject, "OnCollisionEnter2D", toB); }
 					Send(a.gameObject, "OnCollisionStay2D", toA); Send(b.gameObject, "OnCollisionStay2D", toB);
 				}

@@ -173,7 +173,7 @@ public class iTween : MonoBehaviour
 				Set(p >= 1 ? from : from + r * (1 - p));
 				break;
 			default:
-				Set(Vector3.Lerp(from, to, Ease(ease, p)));
+				Set(from + (to - from) * Ease(ease, p));
 				break;
 		}
 	}
