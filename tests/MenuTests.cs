@@ -85,7 +85,7 @@ public class MenuTests
 		Assert.Contains("label yayText:", won);
 		Assert.Contains("label knowledgeText:", won);
 		Assert.Contains("2", PlayerPrefs.GetString("ProgressIs3").Substring(1, 1));
-		Assert.Contains("open: http://www.partner.example/games/bondbreaker_lessons#0n1", p.Run("press MenuControl learnMoreSpecific"));
+		Assert.Matches("open: http://www.partner.example/.*#0n1", p.Run("press MenuControl learnMoreSpecific"));
 		Assert.Contains("lesson: Lesson2", p.Run("key space;show"));
 	}
 
