@@ -98,7 +98,7 @@ public class Runner
 			case "mouse": Input.mousePosition = new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0); break;
 			case "down":
 				Input.SetMouseButton(true);
-				if (!Physics2D.AnyColliderUnderPointer() && gl.gameObject.activeInHierarchy && gl.playing) gl.touchCaught();
+				if (!Physics2D.AnyColliderUnderPointer() && gl.gameObject.activeInHierarchy && gl.playing && gl.nArray.Count > 0) gl.touchCaught();
 				Engine.Frame();
 				break;
 			case "up": Input.SetMouseButton(false); Engine.Frame(); break;

@@ -110,15 +110,13 @@ public class Scene
 		Loader.Make("proton2", mf.transform);
 		ec.invalidBar = mc.invalidScreen;
 		ss.copyBar = Get<UnlockedScreen>(2);
-		svt.theInput = ss.theCurrentInput;
-		svt.theLabel = ss.theCurrentLevel;
 		foreach (string name in atlas) ec.theAtlas.spriteList.Add(new UISpriteData(name));
 		ec.titleInput.onChange.Add(() => ec.titleChanged(ec.titleInput.value));
 		ec.hintInput.onChange.Add(() => ec.hintChanged(ec.hintInput.value));
 		ss.bitlyInput.onChange.Add(ss.editLink);
 		ss.theCurrentInput.onChange.Add(ss.editLong);
 		ss.theCurrentInput.onChange.Add(() => ss.loadTextEdited(ss.theCurrentInput.value));
-		ss.theCurrentInput.onChange.Add(svt.onChanged);
 		ls.input.onChange.Add(ls.inputChanged);
+		svt.theInput.onChange.Add(svt.onChanged);
 	}
 }

@@ -49,7 +49,7 @@ public class FloatingOrb : MonoBehaviour
 	
 	public void trashMe ()
 	{
-		mm.mc.gl.ld.lm.deleteMadeLevel (myVal);
+		mm.mc.gl.ld.lm.deleteMadeLevel (myVal + (mm.catShown - 100) * 13);
 		mm.resetHit ();
 	}
 	

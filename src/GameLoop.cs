@@ -637,6 +637,8 @@ public class GameLoop : MonoBehaviour {
 		
 		nextSprite.color = new Color(103f/255f,131f/255f,161f/255f);
 		prevSprite.color = new Color(103f/255f,131f/255f,161f/255f);
+		menuC.lmcW.bEdit.gameObject.SetActive(false);
+		menuC.lmcW.bShare.gameObject.SetActive(false);
 	}
 	
 	void checkForHint(int catIs, int levelIs) {

@@ -109,9 +109,9 @@ public class MinMaker : MonoBehaviour {
 		serverInstead = false;
 		subTitle.SetActive (false);
 		prevButton.SetActive(whichNumber>0);
-		// The division is on integers before the float cast. For example, 25 levels give 26/13 =
-		// 2, so Next appears on pages 0 and 1.
-		nextButton.SetActive(whichNumber<Mathf.CeilToInt((float)((mc.gl.ld.lm.howManyUserLevels()+1)/13)));
+		// The last page is the one holding the new-level slot. For example, 25 levels give 25/13 =
+		// 1, so Next appears on page 0 only.
+		nextButton.SetActive(whichNumber<Mathf.CeilToInt((float)((mc.gl.ld.lm.howManyUserLevels())/13)));
 		trashButton.SetActive(true);
 		
 		loadButton.SetActive(true);
@@ -144,7 +144,7 @@ public class MinMaker : MonoBehaviour {
 		serverInstead = true;
 		subTitle.SetActive (true);
 		prevButton.SetActive(whichNumber>0);
-		nextButton.SetActive(whichNumber<Mathf.CeilToInt((float)((mc.gl.ld.lm.howManyServerLevels()+1)/15)));
+		nextButton.SetActive(whichNumber<Mathf.CeilToInt((float)((mc.gl.ld.lm.howManyServerLevels()-1)/15)));
 		trashButton.SetActive(false);
 		
 		loadButton.SetActive(false);
