@@ -79,11 +79,13 @@ public class MenuTests
 	public void WinningSavesProgressShowsTheWonScreenAndSpaceGoesOn()
 	{
 		Play p = new Play();
-		string won = p.Run("press MenuControl levelHit 0 1;hold right;wait 6;release right;wait 2;show");
+		string won = p.Run("press MenuControl levelHit 0 1;show;hold right;wait 6;release right;wait 3;show");
+		Assert.Contains("#.......^..^..^..^.#", won);
+		Assert.DoesNotContain("diedSound", won);
 		Assert.Contains("event: Won Level 1", won);
 		Assert.Contains("screens: inner won", won);
 		Assert.Contains("label yayText:", won);
-		Assert.Contains("label knowledgeText:", won);
+		Assert.Contains("label knowledgeText: " + p.Get<LevelDrawing>().lm.fetchLearnedText(0, 1), won);
 		Assert.Contains("2", PlayerPrefs.GetString("ProgressIs3").Substring(1, 1));
 		Assert.Matches("open: http://www.partner.example/.*#0n1", p.Run("press MenuControl learnMoreSpecific"));
 		Assert.Contains("lesson: Lesson2", p.Run("key space;show"));
