@@ -45,6 +45,8 @@ public class Scene
 		Engine.Reset();
 		Application.absoluteURL = url ?? string.Empty;
 		Prefabs.Register();
+		// The project's layer matrix: bonded nuclei (layer 14, set by Molecule) pass through each other.
+		Physics2D.IgnoreLayerCollision(14, 14);
 		Scene s = new Scene();
 		for (int i = 0; i < layout.GetLength(0); i++)
 		{

@@ -460,22 +460,22 @@ public class Molecule : ScriptableObject {
 			{
 				electronStates[3] -= 1f;	
 				electronCount--;
-				member1.electronCount -= 0.5f*electronCount;
-				member2.electronCount -= 0.5f*electronCount;
+				member1.electronCount = 0.5f*electronCount;
+				member2.electronCount = 0.5f*electronCount;
 			}
 			else if (electronStates[2] > 0)
 			{
 				electronStates[2] -= 1f;	
 				electronCount--;
-				member1.electronCount -= 0.5f*electronCount;
-				member2.electronCount -= 0.5f*electronCount;
+				member1.electronCount = 0.5f*electronCount;
+				member2.electronCount = 0.5f*electronCount;
 			}
 			else if (electronStates[1] > 0)
 			{
 				electronStates[1]--;
 				electronCount--;
-				member1.electronCount -= 0.5f*electronCount;
-				member2.electronCount -= 0.5f*electronCount;
+				member1.electronCount = 0.5f*electronCount;
+				member2.electronCount = 0.5f*electronCount;
 			}
 			else if (electronStates[0] > 0)
 			{
@@ -490,15 +490,15 @@ public class Molecule : ScriptableObject {
 			{
 				electronStates[3] -= 1f;	
 				electronCount--;
-				member1.electronCount -= 0.5f*electronCount;
-				member2.electronCount -= 0.5f*electronCount;
+				member1.electronCount = 0.5f*electronCount;
+				member2.electronCount = 0.5f*electronCount;
 			}
 			else if (electronStates[2] > 0)
 			{
 				electronStates[2] -= 1f;	
 				electronCount--;
-				member1.electronCount -= 0.5f*electronCount;
-				member2.electronCount -= 0.5f*electronCount;
+				member1.electronCount = 0.5f*electronCount;
+				member2.electronCount = 0.5f*electronCount;
 			}
 			else if (electronStates[1] > 0)
 			{
@@ -512,8 +512,8 @@ public class Molecule : ScriptableObject {
 			{
 				electronStates[3] -= 1f;	
 				electronCount--;
-				member1.electronCount -= 0.5f*electronCount;
-				member2.electronCount -= 0.5f*electronCount;
+				member1.electronCount = 0.5f*electronCount;
+				member2.electronCount = 0.5f*electronCount;
 
 			}
 			else if (electronStates[2] > 0)

@@ -1,7 +1,7 @@
 // Stand-in for Unity's 2D physics: bodies move by their velocity, circles and axis-aligned boxes
 // overlap, triggers and collisions send their messages, solid colliders push bodies out; and the
-// OnMouseDown that a click on a collider sends. A plain stand-in, not a physics engine. One entry
-// of the project's layer matrix is kept: bonded nuclei (layer 14, set by Molecule) ignore each other.
+// OnMouseDown that a click on a collider sends. A plain stand-in, not a physics engine. All layers
+// collide but the pairs that the project's layer matrix (set by the host) ignores.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,6 +66,9 @@ namespace UnityEngine
 		}
 
 		static Dictionary<(Collider2D, Collider2D), bool> touching = new Dictionary<(Collider2D, Collider2D), bool>();
+		static HashSet<(int, int)> ignored = new HashSet<(int, int)>();
+
+		public static void IgnoreLayerCollision(int layer1, int layer2) { ignored.Add((Math.Min(layer1, layer2), Math.Max(layer1, layer2))); }
 
 		static Shape ShapeOf(Component col)
 		{
@@ -172,7 +175,7 @@ namespace UnityEngine
 					if (a.gameObject == b.gameObject || !Live(a) || !Live(b)) continue;
 					Rigidbody2D ra = Body(a), rb = Body(b);
 					if ((ra == null && rb == null) || ra == rb) continue;
-					if (a.gameObject.layer == 14 && b.gameObject.layer == 14) continue;
+					if (ignored.Contains((Math.Min(a.gameObject.layer, b.gameObject.layer), Math.Max(a.gameObject.layer, b.gameObject.layer)))) continue;
 					Vector2 push, point;
 					if (!Overlap(ShapeOf(a), ShapeOf(b), out push, out point)) continue;
 					var key = (a, b);
