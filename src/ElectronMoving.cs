@@ -70,6 +70,7 @@ public class ElectronMoving : MonoBehaviour {
 	}
 
 	void Update () {
+		findForceOnMe();
 		// Scaled by 30 so velocity reads as per-frame at 30 frames per second: 0.05 becomes 1.5
 		// cells per second.
 		myPos.x += myVel.x*Time.deltaTime * 30f;

@@ -68,6 +68,7 @@ public class ElectronMovingShrinking : MonoBehaviour {
 	}
 
 	void Update () {
+		findForceOnMe();
 		// Shrinks 0.3 per second; from startingSize 1 it lasts about 2.7 seconds before reaching
 		// 0.2.
 		currSize -= Time.deltaTime * .3f;
