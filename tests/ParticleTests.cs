@@ -43,6 +43,15 @@ public class ParticleTests
 	}
 
 	[Fact]
+	public void AShotPassingABareNucleusBendsIntoIt()
+	{
+		// The gun fires left along the row above the player.
+		Play p = Open(new Play(), 170, 32);
+		p.Run("wait 7");
+		Assert.Equal(1, Player(p).electronCount);
+	}
+
+	[Fact]
 	public void NucleiBondShowThePullBreakAndFuse()
 	{
 		Play p = Open(new Play(), 143, 5, 145, 6);
