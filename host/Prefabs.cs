@@ -94,7 +94,6 @@ public static class Prefabs
 		GameObject g = Root(path, typeof(Nucleus), player ? typeof(WalkingAround) : typeof(NPCWalking), typeof(Rigidbody2D), typeof(CircleCollider2D));
 		g.GetComponent<CircleCollider2D>().radius = 0.1f;
 		Nucleus n = g.GetComponent<Nucleus>();
-		n.orbitList = new List<Vector2>();
 		n.electronShells = Shells(g, "ElectronRings");
 		n.muonShells = Shells(g, "MuonRings");
 		GameObject image = Kid(g, "NucleusImage", true);
@@ -108,13 +107,8 @@ public static class Prefabs
 		n.spinningEHolder2 = Spinner(g, "SpinningE2");
 		n.theFI = Kid(g, "FilterSparks", false, typeof(FilterIssue)).GetComponent<FilterIssue>();
 		GameObject core = Kid(g, "Nucleus", true, player ? typeof(PlayerNucleus) : typeof(NPCNucleus));
-		if (player)
-		{
-			// PlayerNucleus takes the spikes' triggers on its own object; the stand-in's physics
-			// needs a body on one side of a trigger pair, and spikes have none.
-			core.AddComponent<Rigidbody2D>();
-			Circle(core, 0.1f, true);
-		}
+		// PlayerNucleus takes the spikes' triggers on its own object.
+		if (player) Circle(core, 0.1f, true);
 		return g;
 	}
 
