@@ -111,7 +111,7 @@ public class MinMaker : MonoBehaviour {
 		prevButton.SetActive(whichNumber>0);
 		// The last page is the one holding the new-level slot. For example, 25 levels give 25/13 =
 		// 1, so Next appears on page 0 only.
-		nextButton.SetActive(whichNumber<Mathf.CeilToInt((float)((mc.gl.ld.lm.howManyUserLevels())/13)));
+		nextButton.SetActive(whichNumber<Mathf.CeilToInt((float)(mc.gl.ld.lm.howManyUserLevels()/13)));
 		trashButton.SetActive(true);
 		
 		loadButton.SetActive(true);
