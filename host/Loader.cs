@@ -19,12 +19,6 @@ public static class Loader
 		return g;
 	}
 
-	public static T Child<T>(Component c, string name) where T : Component
-	{
-		Transform t = c.transform.FindChild(name);
-		return t == null ? null : t.gameObject.GetComponent<T>();
-	}
-
 	// Fills every empty public field of c: an array or list with an empty one, a GameObject or Transform with a new child named after the
 	// field, a widget, renderer, particle system, audio source… with a child carrying one, an art
 	// asset with a blank placeholder, and a field of a scene component's type with what scene gives

@@ -31,24 +31,7 @@ namespace UnityEngine
 			Engine.destroyQueue.Add(o);
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			GameObject go = original as GameObject;
-			if (go == null && original is Component) go = ((Component)original).gameObject;
-			if (go == null) return null;
-			GameObject copy = Cloner.Clone(go);
-			if (original is Component) return copy.GetComponent(original.GetType());
-			return copy;
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Instantiate(original);
-			Transform t = o is GameObject ? ((GameObject)o).transform : ((Component)o).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return o;
-		}
+		public static Object Instantiate(Object original) { return Cloner.Clone((GameObject)original); }
 
 		public static T FindObjectOfType<T>() where T : Object
 		{
@@ -61,7 +44,6 @@ namespace UnityEngine
 	{
 		internal List<Component> components = new List<Component>();
 		bool active = true;
-		internal bool isAsset;
 		public string tag = "Untagged";
 		public int layer;
 
@@ -208,7 +190,6 @@ namespace UnityEngine
 		{
 			if (c.done) return;
 			if (c.waitingOn is WWW && !((WWW)c.waitingOn).isDone) return;
-			if (c.waitingOn is Coroutine && !((Coroutine)c.waitingOn).done) return;
 			if (Time.time < c.waitUntil) return;
 			bool more;
 			try { more = c.routine.MoveNext(); }
@@ -314,7 +295,6 @@ namespace UnityEngine
 
 		static void MarkAsset(GameObject g)
 		{
-			g.isAsset = true;
 			Engine.scene.Remove(g);
 			foreach (Transform c in g.transform.children) MarkAsset(c.gameObject);
 		}
@@ -324,8 +304,6 @@ namespace UnityEngine
 			Object o;
 			return registry.TryGetValue(path, out o) ? o : null;
 		}
-
-		public static IEnumerable<string> Paths { get { return registry.Keys; } }
 	}
 
 	// Instantiate's copy: every component with its field values, the children, and references
