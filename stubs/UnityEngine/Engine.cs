@@ -110,7 +110,7 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
-		internal static void FlushDestroys()
+		static void FlushDestroys()
 		{
 			foreach (Object o in destroyQueue.ToArray())
 			{
