@@ -147,7 +147,7 @@ public class Runner
 		}
 		foreach (FloatingOrb o in Engine.Scene.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<FloatingOrb>()))
 			output.WriteLine(("orb " + o.myVal + ": " + o.orbSprite.spriteName + (o.frontSprite.gameObject.activeInHierarchy ? " " + o.frontSprite.spriteName : string.Empty)
-				+ (o.textText.gameObject.activeInHierarchy ? " " + o.textText.text : string.Empty)).TrimEnd());
+				+ (o.textText.gameObject.activeInHierarchy ? " " + o.textText.text : string.Empty)).TrimEnd() + (o.myColl.enabled ? string.Empty : " (dimmed)"));
 		foreach (GameObject g in Engine.Scene.Where(g => g.activeInHierarchy).ToList())
 		{
 			UILabel l = g.GetComponent<UILabel>();

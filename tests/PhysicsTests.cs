@@ -42,11 +42,12 @@ public class PhysicsTests
 	public void SpikesRestartTheLevel()
 	{
 		Play p = new Play();
-		p.Get<LevelDrawing>().lm.putLevelMadeText(0, Level(145, 3), false);
-		p.Run("press MenuControl levelHit 100 0");
+		p.Get<MenuControl>().playedList[0][1] = 1;
+		p.Run("press MenuControl levelHit 0 1");
 		Nucleus first = Player(p);
-		string shown = p.Run("hold right;wait 1.5");
-		Assert.Contains("sound: diedSound", shown);
+		string shown = p.Run("hold right;hold up");
+		while (!shown.Contains("diedSound")) shown = p.Run("wait 0.05");
+		Assert.Single(shown.Split('\n'), line => line == "sound: diedSound");
 		Assert.True(first == null);
 		Assert.True(p.Get<GameLoop>().playing);
 	}

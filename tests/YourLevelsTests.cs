@@ -24,7 +24,7 @@ public class YourLevelsTests
 		Assert.Contains("orb 12: greenCircle L12", p.Run("press MenuControl showMinEditorFirst;show"));
 		string second = p.Run("press MinMaker nextHit;show");
 		Assert.Contains("orb 0: greenCircleNew", second);
-		Assert.DoesNotContain("orb 1:", second);
+		Assert.Contains("orb 1: greenCircle (dimmed)", second);
 		Assert.Contains("orb 0: greenCircle L0", p.Run("press MinMaker prevHit;show"));
 		p.Run("press MinMaker nextHit;press FloatingOrb#0 takeAction");
 		Assert.Equal(14, lm.howManyUserLevels());
@@ -72,6 +72,7 @@ public class YourLevelsTests
 		Assert.Equal(13, lm.howManyUserLevels());
 		Assert.Equal("L12", lm.fetchTitle(100, 12));
 		Assert.Contains("orb 0: greenCircleNew", left);
+		Assert.False(p.Get<TrashControl>().isOn());
 	}
 
 	// The share screen shows the level's code and long link, copies both, shortens the link and

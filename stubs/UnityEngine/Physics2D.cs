@@ -136,9 +136,12 @@ namespace UnityEngine
 			return null;
 		}
 
+		// A component whose object, or a parent of it, waits to be destroyed takes no further part.
 		static bool Live(Component c)
 		{
-			return c != null && !c.destroyPending && c.gameObject.activeInHierarchy && (!(c is Behaviour) || ((Behaviour)c).enabled) && (!(c is Collider) || ((Collider)c).enabled);
+			if (c == null || c.destroyPending) return false;
+			for (Transform t = c.transform; t != null; t = t.parent) if (t.gameObject.destroyPending) return false;
+			return c.gameObject.activeInHierarchy && (!(c is Behaviour) || ((Behaviour)c).enabled) && (!(c is Collider) || ((Collider)c).enabled);
 		}
 
 		static void Send(GameObject g, string message, object arg)
