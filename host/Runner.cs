@@ -88,7 +88,7 @@ public class Runner
 				{
 					Component c = Find(words[1]);
 					UIInput input = (UIInput)c.GetType().GetField(words[2]).GetValue(c);
-					input.value = string.Join(" ", words.Skip(3));
+					input.value = string.Join(" ", words.Skip(3)).Replace("\\n", "\n");
 					Engine.Frame();
 					break;
 				}
@@ -115,6 +115,11 @@ public class Runner
 		while ((line = input.ReadLine()) != null && Run(line)) { }
 	}
 
+	void Board(int[] cells)
+	{
+		for (int row = 14; row >= 0; row--) output.WriteLine("  " + new string(Enumerable.Range(0, 20).Select(col => Cell(cells[row * 20 + col])).ToArray()));
+	}
+
 	public void Show()
 	{
 		MenuControl mc = scene.Get<MenuControl>();
@@ -123,7 +128,8 @@ public class Runner
 			("level", mc.levelMenu), ("levelW", mc.levelMenuW), ("inner", mc.innerMenu), ("won", mc.wonMenu), ("popup", mc.popUpScreen),
 			("editor", mc.editorScreen.gameObject), ("share", mc.shareScreen.gameObject), ("load", mc.loadScreen.gameObject),
 			("server", mc.sc.gameObject), ("controls", gl.controlPicker), ("unlocked", mc.unlockedScreen.gameObject),
-			("invalid", mc.invalidScreen.gameObject), ("copied", mc.shareScreen.copyBar.gameObject), ("palette", gl.EditScreen) };
+			("invalid", mc.invalidScreen.gameObject), ("copied", mc.shareScreen.copyBar.gameObject), ("palette", gl.EditScreen),
+			("serverError", mc.sc.errorScreen), ("serverLoading", mc.sc.loadingScreen) };
 		output.WriteLine("screens: " + string.Join(" ", screens.Where(s => s.Item2.activeInHierarchy).Select(s => s.Item1)));
 		foreach (Instruction i in Engine.Scene.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Instruction>()))
 			output.WriteLine("lesson: " + i.gameObject.name.Replace("(Clone)", string.Empty));
@@ -135,8 +141,7 @@ public class Runner
 			if (gl.hintHolder.gameObject.activeInHierarchy) output.WriteLine("hint picture: " + gl.hintHolder.sprite);
 			if (gl.pathEnd.activeInHierarchy) output.WriteLine(string.Format("path marker: ({0:F1}, {1:F1})", gl.pathEnd.transform.position.x, gl.pathEnd.transform.position.y));
 			if (gl.theMeter.gameObject.activeInHierarchy) output.WriteLine("meter:" + (gl.theMeter.pPresent ? " violet" : string.Empty) + (gl.theMeter.oPresent ? " orange" : string.Empty));
-			for (int row = 14; row >= 0; row--)
-				output.WriteLine("  " + new string(Enumerable.Range(0, 20).Select(col => Cell(gl.ld.currentInfo[row * 20 + col])).ToArray()));
+			Board(gl.ld.currentInfo);
 			foreach (Nucleus n in gl.nArray.Where(n => n != null))
 			{
 				Vector3 p = n.transform.position;
@@ -145,6 +150,8 @@ public class Runner
 					col, row, n.protonCount, n.electronCount, n.muonCount, n.boundTo != null ? " bonded" : string.Empty));
 			}
 		}
+		if (mc.editorScreen.gameObject.activeInHierarchy) Board(mc.editorScreen.getMap());
+		foreach (UIInput i in Engine.Scene.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<UIInput>())) output.WriteLine("input " + i.gameObject.name + ": " + i.value.Replace("\n", " / "));
 		foreach (FloatingOrb o in Engine.Scene.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<FloatingOrb>()))
 			output.WriteLine(("orb " + o.myVal + ": " + o.orbSprite.spriteName + (o.frontSprite.gameObject.activeInHierarchy ? " " + o.frontSprite.spriteName : string.Empty)
 				+ (o.textText.gameObject.activeInHierarchy ? " " + o.textText.text : string.Empty)).TrimEnd() + (o.myColl.enabled ? string.Empty : " (dimmed)"));

@@ -92,7 +92,7 @@ public class Scene
 	}
 
 	// What the scene holds beyond the loader's rule: round orbs that belong to no level list, the level's
-	// title, hint and buttons among its menu pieces, the bars
+	// title, hint and buttons among its menu pieces on the inner menu, the game loop inactive until a level, the bars
 	// shared between screens, the text inputs' change listeners, the editor's atlas, the settings.
 	void Wire(bool god)
 	{
@@ -106,7 +106,9 @@ public class Scene
 		GameLoop gl = Get<GameLoop>();
 		foreach (Component c in new Component[] { gl.titleText, gl.hintText, gl.nextButton, gl.nextSprite, gl.prevButton, gl.prevSprite })
 			c.transform.parent = gl.levelMenuPieces.transform;
+		gl.levelMenuPieces.transform.parent = mc.innerMenu.transform;
 		gl.EditScreen.SetActive(false);
+		gl.gameObject.SetActive(false);
 		MoleculeFake mf = Get<MoleculeFake>();
 		Loader.Make("proton1", mf.transform);
 		Loader.Make("proton2", mf.transform);

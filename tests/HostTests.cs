@@ -8,6 +8,7 @@ public class HostTests
 	{
 		Play p = new Play();
 		Assert.Contains("screens: title", p.Run("show"));
+		Assert.Contains("screens: title", p.Run("key p;show"));
 		string map = p.Run("press MenuControl showMax;show");
 		Assert.Contains("screens: max", map);
 		Assert.Contains("orb 0: blueCircle", map);

@@ -105,7 +105,9 @@ public class MenuTests
 		p.Run("key r");
 		Assert.True(before == null);
 		Assert.Equal(2, gl.levelNow);
-		Assert.Contains("screens: min", p.Run("press MenuControl showMinFromLevel;show"));
+		string list = p.Run("press MenuControl showMinFromLevel;show");
+		Assert.Contains("screens: min", list);
+		Assert.DoesNotContain("titleText", list);
 		p.Run("press MenuControl levelHit 0 3");
 		Assert.Contains("screens: title", p.Run("press MenuControl showTitleFromLevel;show"));
 	}

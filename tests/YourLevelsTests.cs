@@ -45,6 +45,9 @@ public class YourLevelsTests
 		p.Run("press MenuControl levelHit 100 0;press MenuControl toEditScreen;press TileButton#4 hitMe;press TileLabel#0 hitMeClick;"
 			+ "press TileButton#2 hitMe;press TileLabel#17 hitMeClick;press TileButton#1 hitMe;mouse 512 384;down;"
 			+ "press TileLabel#40 hitMeHover;press TileLabel#41 hitMeHover;up;press TileLabel#42 hitMeHover;type EditorControl titleInput Painted");
+		string edited = p.Run("show");
+		Assert.Contains("#P................G#", edited);
+		Assert.Contains("input titleInput: Painted", edited);
 		int[] map = ec.getMap();
 		Assert.Equal(new[] { 4, 2, 1, 1, 0 }, new[] { map[21], map[38], map[65], map[66], map[67] });
 		Assert.Equal(62 + 6, ec.tileHolder.transform.Cast<Transform>().Count(t => t.GetComponent<TileLabel>() == null));
@@ -126,12 +129,11 @@ public class YourLevelsTests
 		p.Run("press FloatingOrb#0 takeAction;hold right;wait 6;release right");
 		Assert.Contains("orb 0: greenCircle Straight On", p.Run("press MenuControl showMinFromLevel;show"));
 		string keep = ServerStandIns.levelFile;
-		ServerControl sc = p.Get<ServerControl>();
 		try
 		{
 			ServerStandIns.levelFile = keep + ".missing";
 			p.Run("press MenuControl showTitle;press MenuControl serverLevelsHit;wait 0.1");
-			Assert.True(sc.errorScreen.activeSelf);
+			Assert.Contains("screens: server serverError", p.Run("show"));
 			ServerStandIns.levelFile = keep;
 			Assert.Contains("screens: min", p.Run("press ServerControl retryIt;wait 0.1;show"));
 			ServerStandIns.levelFile = keep + ".missing";
@@ -192,7 +194,8 @@ public class YourLevelsTests
 	{
 		Play p = new Play();
 		EditorControl ec = p.Get<EditorControl>();
-		ec.hintInput.value = "a\nb\nc\nd";
+		p.Get<LevelDrawing>().lm.addBlank();
+		p.Run("press MenuControl levelHit 100 0;press MenuControl toEditScreen;type EditorControl hintInput a\\nb\\nc\\nd");
 		Assert.Equal(new[] { "a\nbcd", "a\nbcd", "a\nbcd" }, new[] { ec.getHint(), ec.hintInput.value, ec.hintLabel.text });
 		ec.hintInput.value = "a\n";
 		Assert.Equal(new[] { "a", "a\n" }, new[] { ec.getHint(), ec.hintInput.value });
