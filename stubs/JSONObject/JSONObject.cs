@@ -13,7 +13,6 @@ public class JSONObject
 	public ArrayList keys = new ArrayList();
 	public string str = string.Empty;
 	public float n;
-	public bool b;
 
 	public JSONObject(string text, bool strict)
 	{
@@ -40,7 +39,7 @@ public class JSONObject
 				break;
 			case JsonValueKind.String: type = Type.STRING; str = e.GetString(); break;
 			case JsonValueKind.Number: type = Type.NUMBER; n = e.GetSingle(); break;
-			case JsonValueKind.True: case JsonValueKind.False: type = Type.BOOL; b = e.GetBoolean(); break;
+			case JsonValueKind.True: case JsonValueKind.False: type = Type.BOOL; break;
 		}
 	}
 }

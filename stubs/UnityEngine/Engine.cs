@@ -155,7 +155,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 
 		public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
@@ -175,7 +174,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, B, O, P, R, UpArrow, DownArrow, RightArrow, LeftArrow }
+	public enum KeyCode { Tab, Return, Space, B, UpArrow, DownArrow, RightArrow, LeftArrow }
 
 	public static class Input
 	{
@@ -184,8 +183,7 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 
 		static readonly Dictionary<KeyCode, string> names = new Dictionary<KeyCode, string> {
-			{ KeyCode.Backspace, "backspace" }, { KeyCode.Tab, "tab" }, { KeyCode.Return, "return" }, { KeyCode.Escape, "escape" },
-			{ KeyCode.Space, "space" }, { KeyCode.B, "b" }, { KeyCode.O, "o" }, { KeyCode.P, "p" }, { KeyCode.R, "r" },
+			{ KeyCode.Tab, "tab" }, { KeyCode.Return, "return" }, { KeyCode.Space, "space" }, { KeyCode.B, "b" },
 			{ KeyCode.UpArrow, "up" }, { KeyCode.DownArrow, "down" }, { KeyCode.RightArrow, "right" }, { KeyCode.LeftArrow, "left" } };
 
 		public static bool GetKey(string k) { return held.Contains(k); }
@@ -263,9 +261,7 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void SetInt(string key, int v) { Set(key, v); }
 		public static void SetString(string key, string v) { Set(key, v); }
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int fallback) { JsonElement e; return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number ? e.GetInt32() : fallback; }
-		public static string GetString(string key) { return GetString(key, string.Empty); }
-		public static string GetString(string key, string fallback) { JsonElement e; return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.String ? e.GetString() : fallback; }
+		public static int GetInt(string key) { JsonElement e; return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number ? e.GetInt32() : 0; }
+		public static string GetString(string key) { JsonElement e; return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.String ? e.GetString() : string.Empty; }
 	}
 }

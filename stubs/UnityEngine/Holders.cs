@@ -35,7 +35,7 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
-	public enum ParticleSystemSimulationSpace { Local, World }
+	public enum ParticleSystemSimulationSpace { World }
 
 	public class ParticleSystem : Component
 	{
@@ -78,7 +78,6 @@ namespace UnityEngine
 		public bool isPlaying;
 		public void Play() { isPlaying = true; Engine.Print("sound: " + name); }
 		public void Pause() { isPlaying = false; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class GUIContent
