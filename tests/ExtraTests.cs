@@ -44,6 +44,7 @@ public class ExtraTests
 	{
 		Play p = new Play();
 		FloatingMolecule[] dust = p.Get<BackFactory>().GetComponentsInChildren<FloatingMolecule>();
+		Assert.NotEmpty(dust);
 		Vector3[] before = dust.Select(d => d.transform.localPosition).ToArray();
 		Quaternion spin = p.Get<rotatingForever>().transform.localRotation;
 		p.Run("wait 1");

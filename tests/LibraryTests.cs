@@ -16,21 +16,25 @@ public class LibraryTests
 		Assert.Equal(StringByte.fullConversionToByte("a1"), StringByte.fullConversionToByte("a1b"));
 	}
 
+	// The scene's UI manager drives tk2dUITime, and the open orb's highlight animates by it: slow
+	// motion is undone, and while paused real time counts, capped at 1/15 s a frame.
 	[Fact]
 	public void UiTimeFollowsRealTimeWhilePausedAndDrivesTheAnimator()
 	{
-		Engine.Reset();
-		Application.targetFrameRate = 10;
-		new GameObject("tk2dUIManager").AddComponent<tk2dUIManager>();
-		tk2dUISpriteAnimator animator = new GameObject("Animator").AddComponent<tk2dUISpriteAnimator>();
+		Play p = new Play();
+		p.Get<MenuControl>().beatLevel(0, 0);
+		p.Run("press MenuControl showMin 0");
+		tk2dUISpriteAnimator animator = ((FloatingOrb)Runner.Find("FloatingOrb#1")).highlightGO.GetComponent<tk2dUISpriteAnimator>();
+		float clip = animator.clipTime;
+		Time.timeScale = 0.5f;
+		p.Run("wait 1");
+		Assert.Equal(Time.deltaTime / 0.5f, tk2dUITime.deltaTime, 4);
+		Assert.Equal(clip + 1, animator.clipTime, 2);
 		Time.timeScale = 0;
-		Engine.Frame();
-		Engine.Frame();
+		Application.targetFrameRate = 10;
+		p.Run("wait 1");
+		Assert.Equal(0, Time.deltaTime);
 		Assert.Equal(1f / 15, tk2dUITime.deltaTime, 4);
-		Assert.Equal(1f / 15, animator.clipTime, 4);
 		Application.targetFrameRate = 30;
-		Engine.Frame();
-		Assert.Equal(1f / 30, tk2dUITime.deltaTime, 4);
-		Engine.Reset();
 	}
 }

@@ -82,13 +82,25 @@ public class MenuTests
 		string won = p.Run("press MenuControl levelHit 0 1;show;hold right;wait 6;release right;wait 3;show");
 		Assert.Contains("#.......^..^..^..^.#", won);
 		Assert.DoesNotContain("diedSound", won);
-		Assert.Contains("event: Won Level 1", won);
 		Assert.Contains("screens: inner won", won);
 		Assert.Contains("label yayText:", won);
 		Assert.Contains("label knowledgeText: " + p.Get<LevelDrawing>().lm.fetchLearnedText(0, 1), won);
 		Assert.Contains("2", PlayerPrefs.GetString("ProgressIs3").Substring(1, 1));
 		Assert.Matches("open: http://www.partner.example/.*#0n1", p.Run("press MenuControl learnMoreSpecific"));
 		Assert.Contains("lesson: Lesson2", p.Run("key space;show"));
+	}
+
+	// A level's start is sent once, not again on a reset or a death, and its win once.
+	[Fact]
+	public void AnalyticsGetALevelsStartAndWinOnce()
+	{
+		Play p = new Play();
+		p.Get<MenuControl>().playedList[0][1] = 1;
+		string[] lines = p.Run("press MenuControl levelHit 0 1;press GameLoop resetHit;hold right;hold up;wait 1;release up;wait 6").Split('\n');
+		Assert.Contains("sound: diedSound", lines);
+		Assert.Single(lines, line => line.StartsWith("event: Started Level 1 "));
+		Assert.Single(lines, line => line.StartsWith("event: Won Level 1 "));
+		Assert.Equal(2, lines.Count(line => line.StartsWith("event:")));
 	}
 
 	[Fact]

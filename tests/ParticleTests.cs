@@ -130,7 +130,8 @@ public class ParticleTests
 		Open(p, gate.Concat(new[] { 146, 51 }).ToArray());
 		p.Run("hold right;wait 3");
 		Assert.False(gl.SwitchAOffLayer.activeSelf);
-		Assert.True(gl.sArray[0].isOn);
+		Assert.True(gl.sArray[0].isOn && gl.sArray[0].permHit);
+		Assert.True(gl.ld.wt.allTheWires.All(w => w.mySR.color.Equals(w.onColor)));
 		Assert.True(Column(Player(p)) > 11);
 	}
 
@@ -221,22 +222,5 @@ public class ParticleTests
 			Assert.NotEqual(0, force(which, 12.25f));
 			Assert.Equal(0, force(which, 12.26f));
 		}
-	}
-
-	[Fact]
-	public void ASwitchGroupCompletesWhenAllItsSwitchesAreOnAndStaysOn()
-	{
-		Play p = new Play();
-		GameLoop gl = Open(p, 46, 51, 146, 51).Get<GameLoop>();
-		gl.sArray[0].touchItStay();
-		Assert.True(gl.SwitchAOffLayer.activeSelf);
-		Assert.False(gl.sArray[0].permHit);
-		gl.sArray[1].touchItStay();
-		Assert.False(gl.SwitchAOffLayer.activeSelf);
-		Assert.True(gl.SwitchAOnLayer.activeSelf);
-		Assert.True(gl.sArray.All(s => s.permHit));
-		p.Run("wait 0.5");
-		Assert.True(gl.sArray.All(s => s.isOn));
-		Assert.True(gl.ld.wt.allTheWires.All(w => w.mySR.color.Equals(w.onColor)));
 	}
 }

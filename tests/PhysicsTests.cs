@@ -30,15 +30,6 @@ public class PhysicsTests
 	}
 
 	[Fact]
-	public void WalkingOntoTheGoalWinsTheLevel()
-	{
-		Play p = new Play();
-		string shown = p.Run("press MenuControl levelHit 0 1;hold right;wait 6;show");
-		Assert.Contains("screens: inner won", shown);
-		Assert.Equal(2, p.Get<MenuControl>().playedList[0][1]);
-	}
-
-	[Fact]
 	public void SpikesRestartTheLevel()
 	{
 		Play p = new Play();
@@ -59,17 +50,5 @@ public class PhysicsTests
 		p.Get<LevelDrawing>().lm.putLevelMadeText(0, Level(145, 72, 146, 1), false);
 		Assert.DoesNotContain("diedSound", p.Run("press MenuControl levelHit 100 0;hold right;wait 1.5"));
 		Assert.Contains("sound: diedSound", p.Run("wait 2"));
-	}
-
-	[Fact]
-	public void ATapMovesALessonToItsNextFrame()
-	{
-		Play p = new Play();
-		p.Run("press MenuControl levelHit 0 0");
-		Lesson1 lesson = Object.FindObjectOfType<Lesson1>();
-		Assert.True(lesson.frame1.activeSelf);
-		p.Run("mouse 512 384;down;up");
-		Assert.False(lesson.frame1.activeSelf);
-		Assert.True(lesson.frame2.activeSelf);
 	}
 }

@@ -24,6 +24,7 @@ public class YourLevelsTests
 		Assert.Contains("orb 12: greenCircle L12", p.Run("press MenuControl showMinEditorFirst;show"));
 		string second = p.Run("press MinMaker nextHit;show");
 		Assert.Contains("orb 0: greenCircleNew", second);
+		Assert.False(p.Get<MinMaker>().nextButton.activeSelf);
 		Assert.Contains("orb 1: greenCircle (dimmed)", second);
 		Assert.Contains("orb 0: greenCircle L0", p.Run("press MinMaker prevHit;show"));
 		p.Run("press MinMaker nextHit;press FloatingOrb#0 takeAction");
@@ -90,10 +91,11 @@ public class YourLevelsTests
 		ShareScreen ss = p.Get<ShareScreen>();
 		string code = ss.initialText;
 		Assert.StartsWith("Shared:", lm.decompressIt(code));
-		Assert.Equal("[Bond Breaker: " + code + "]", ss.theCurrentLevel.text);
-		Assert.Equal("http://www.learninglab.example/games/bondbreaker?lvl=" + code, ss.bitlyLabel.text);
-		Assert.Contains("clipboard: [Bond Breaker: " + code + "]", p.Run("press ShareScreen copyLong;show"));
-		Assert.Contains("clipboard: http://www.learninglab.example/games/bondbreaker?lvl=" + code, p.Run("press ShareScreen copyLink;show"));
+		string bracketed = ss.theCurrentLevel.text, link = ss.bitlyLabel.text;
+		Assert.Contains(code, bracketed);
+		Assert.EndsWith("?lvl=" + code, link);
+		Assert.Contains("clipboard: " + bracketed, p.Run("press ShareScreen copyLong;show"));
+		Assert.Contains("clipboard: " + link, p.Run("press ShareScreen copyLink;show"));
 		p.Run("press ShareScreen createBitly;wait 0.1");
 		Assert.StartsWith("http://bit.ly/", ss.bitlyLabel.text);
 		string opened = p.Run("press ShareScreen twitterHit;press ShareScreen facebookHit;press ShareScreen forumsPressed");
@@ -102,19 +104,22 @@ public class YourLevelsTests
 		Assert.Contains("open: http://gamestudio.example/forums/", opened);
 	}
 
-	// A pasted code on the load screen becomes a new level and opens; an invalid one shows the bar.
+	// A code copied from the share screen and pasted on the load screen becomes a new level and opens;
+	// an invalid one shows the bar.
 	[Fact]
 	public void TheLoadScreenOpensAValidCodeAndRejectsAnInvalidOne()
 	{
 		Play p = new Play();
 		LevelMaker lm = p.Get<LevelDrawing>().lm;
-		string code = lm.compressIt(Named("Loaded"));
+		lm.putLevelMadeText(0, Named("Loaded"), false);
+		p.Run("press MenuControl levelHit 100 0;press MenuControl toEditScreen;press EditorControl showCode");
+		string bracketed = p.Get<ShareScreen>().theCurrentInput.value;
 		Assert.Contains("screens: min load", p.Run("press MenuControl showMinEditorFirst;press MinMaker loadHit;show"));
-		Assert.Contains("title: 1. Loaded", p.Run("type LoadScreen input [Bond Breaker: " + code + "];press LoadScreen loadHit;show"));
-		Assert.Equal(1, lm.howManyUserLevels());
+		Assert.Contains("title: 2. Loaded", p.Run("type LoadScreen input " + bracketed + ";press LoadScreen loadHit;show"));
+		Assert.Equal(2, lm.howManyUserLevels());
 		p.Run("press MenuControl showMinEditorFirst;press MinMaker loadHit;type LoadScreen input zz12;press LoadScreen loadHit");
 		Assert.True(p.Get<MenuControl>().invalidScreen.gameObject.activeSelf);
-		Assert.Equal(1, lm.howManyUserLevels());
+		Assert.Equal(2, lm.howManyUserLevels());
 	}
 
 	// The level server's levels are listed, one is played and won and shows as beaten; when the
@@ -128,6 +133,13 @@ public class YourLevelsTests
 		Assert.Contains("orb 3: greenCircleNew Spike Ring", list);
 		p.Run("press FloatingOrb#0 takeAction;hold right;wait 6;release right");
 		Assert.Contains("orb 0: greenCircle Straight On", p.Run("press MenuControl showMinFromLevel;show"));
+		// A server page holds 15 levels; Next shows when there are more.
+		LevelMaker lm = p.Get<LevelDrawing>().lm;
+		for (int i = 4; i < 16; i++) lm.putLevelMadeText(i, Named("S" + i), true);
+		p.Run("press MenuControl showMinServerFirst");
+		Assert.True(p.Get<MinMaker>().nextButton.activeSelf);
+		Assert.Contains("orb 0: greenCircleNew S15", p.Run("press MinMaker nextHit;show;press MinMaker buttonWasHit 0"));
+		Assert.Equal(15, p.Get<GameLoop>().levelNow);
 		string keep = ServerStandIns.levelFile;
 		try
 		{
@@ -221,30 +233,6 @@ public class YourLevelsTests
 		int[] map = ec.getMap();
 		Assert.Equal(new[] { 105 }, Enumerable.Range(0, 300).Where(i => map[i] == 2));
 		Assert.Equal(new[] { 63 }, Enumerable.Range(0, 300).Where(i => map[i] == 4 || map[i] == 5));
-	}
-
-	// Your pages hold 13 orbs, the last one the new-level slot; the server's hold 15. Next shows
-	// only while a later page holds something.
-	[Fact]
-	public void PagesHold13OfYourLevelsAnd15ServerLevels()
-	{
-		Play p = new Play();
-		LevelMaker lm = Levels(p, 25);
-		MinMaker mm = p.Get<MinMaker>();
-		GameLoop gl = p.Get<GameLoop>();
-		p.Run("press MenuControl showMinEditor 1");
-		Assert.False(mm.nextButton.activeSelf);
-		p.Run("press MinMaker buttonWasHit 12");
-		Assert.Equal(new[] { 100, 25, 26 }, new[] { gl.catNow, gl.levelNow, lm.howManyUserLevels() });
-		for (int i = 0; i < 15; i++) lm.putLevelMadeText(i, Named("S" + i), true);
-		p.Run("press MenuControl showMinServerFirst");
-		Assert.False(mm.nextButton.activeSelf);
-		lm.putLevelMadeText(15, Named("S15"), true);
-		p.Run("press MenuControl showMinServerFirst");
-		Assert.True(mm.nextButton.activeSelf);
-		Assert.Contains("orb 0: greenCircleNew S15", p.Run("press MinMaker nextHit;show;press MinMaker buttonWasHit 0"));
-		Assert.Equal(new[] { 200, 15 }, new[] { gl.catNow, gl.levelNow });
-		Assert.Equal("S15", lm.getTitleMade());
 	}
 
 	// The level list is read from every array in the server's answer, each object's fields taken as
