@@ -35,6 +35,5 @@ public class LibraryTests
 		p.Run("wait 1");
 		Assert.Equal(0, Time.deltaTime);
 		Assert.Equal(1f / 15, tk2dUITime.deltaTime, 4);
-		Application.targetFrameRate = 30;
 	}
 }

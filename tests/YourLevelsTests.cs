@@ -15,6 +15,14 @@ public class YourLevelsTests
 		return lm;
 	}
 
+	// Opens the share screen of your level 0, with the given title.
+	static ShareScreen ShareOf(Play p, string title)
+	{
+		p.Get<LevelDrawing>().lm.putLevelMadeText(0, Named(title), false);
+		p.Run("press MenuControl levelHit 100 0;press MenuControl toEditScreen;press EditorControl showCode");
+		return p.Get<ShareScreen>();
+	}
+
 	// Your level list goes a page on and back, and its new-level slot adds a blank level and opens it.
 	[Fact]
 	public void YourLevelsTurnPagesAndTheNewSlotOpensABlankLevel()
@@ -86,9 +94,7 @@ public class YourLevelsTests
 	{
 		Play p = new Play();
 		LevelMaker lm = p.Get<LevelDrawing>().lm;
-		lm.putLevelMadeText(0, Named("Shared"), false);
-		p.Run("press MenuControl levelHit 100 0;press MenuControl toEditScreen;press EditorControl showCode");
-		ShareScreen ss = p.Get<ShareScreen>();
+		ShareScreen ss = ShareOf(p, "Shared");
 		string code = ss.initialText;
 		Assert.StartsWith("Shared:", lm.decompressIt(code));
 		string bracketed = ss.theCurrentLevel.text, link = ss.bitlyLabel.text;
@@ -111,9 +117,7 @@ public class YourLevelsTests
 	{
 		Play p = new Play();
 		LevelMaker lm = p.Get<LevelDrawing>().lm;
-		lm.putLevelMadeText(0, Named("Loaded"), false);
-		p.Run("press MenuControl levelHit 100 0;press MenuControl toEditScreen;press EditorControl showCode");
-		string bracketed = p.Get<ShareScreen>().theCurrentInput.value;
+		string bracketed = ShareOf(p, "Loaded").theCurrentInput.value;
 		Assert.Contains("screens: min load", p.Run("press MenuControl showMinEditorFirst;press MinMaker loadHit;show"));
 		Assert.Contains("title: 2. Loaded", p.Run("type LoadScreen input " + bracketed + ";press LoadScreen loadHit;show"));
 		Assert.Equal(2, lm.howManyUserLevels());
