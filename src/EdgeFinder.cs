@@ -102,7 +102,7 @@ public class EdgeFinder : ScriptableObject {
 				xnewWall.layer = 8;
 				xnewWall.AddComponent<BoxCollider2D>();
 				
-				xnewWall.GetComponent<BoxCollider2D>().center = new Vector2(0.5f*(startHereIs.x+colIs*ourTileSize+xOffSet),0.5f*(startHereIs.y + (widthIs)*ourTileSize + yOffSet));    
+				xnewWall.GetComponent<BoxCollider2D>().center = new Vector2(0.5f*(startHereIs.x+(colIs+1)*ourTileSize+xOffSet),0.5f*(startHereIs.y + (widthIs)*ourTileSize + yOffSet));    
 				xnewWall.GetComponent<BoxCollider2D>().size = new Vector2(0.1f,(-1f) * startHereIs.y + (widthIs)*ourTileSize + yOffSet);    
 			}
 		}
@@ -158,7 +158,7 @@ public class EdgeFinder : ScriptableObject {
 				xnewWall.layer = 8;
 				xnewWall.AddComponent<BoxCollider2D>();
 				
-				xnewWall.GetComponent<BoxCollider2D>().center = new Vector2(0.5f*(startHereIs.x+(heightIs)*ourTileSize+xOffSet),0.5f*(startHereIs.y + rowIs*ourTileSize + yOffSet));    
+				xnewWall.GetComponent<BoxCollider2D>().center = new Vector2(0.5f*(startHereIs.x+(heightIs)*ourTileSize+xOffSet),0.5f*(startHereIs.y + (rowIs+1)*ourTileSize + yOffSet));    
 				xnewWall.GetComponent<BoxCollider2D>().size = new Vector2( (-1f) * startHereIs.x + (heightIs)*ourTileSize+xOffSet,0.1f);
 			}
 		}

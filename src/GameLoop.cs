@@ -94,7 +94,7 @@ public class GameLoop : MonoBehaviour {
 		}
 		
 		Constants.kMinYScreen = -5f;
-		Constants.kMinXScreen = (Screen.width / Screen.height)/-20f;
+		Constants.kMinXScreen = ((float)Screen.width / Screen.height)/-20f;
 		
 		Constants.kMinYBoard = -5f;
 		Constants.kMinXBoard = -10f/1.5f;
@@ -347,6 +347,7 @@ public class GameLoop : MonoBehaviour {
 					return;
 				} else {
 					menuC.showMinFromLevel();
+					return;
 				}
 			}			
 		} else {
@@ -977,7 +978,7 @@ public class GameLoop : MonoBehaviour {
 				} else if (totalParticles == 1f) {
 					forceIs = findForce(1f, distance2);
 				} else if (totalParticles == 2f) {
-					if (n1.outermostLayer == 1 && n1.outermostLayer == 1) { 
+					if (n1.outermostLayer == 1 && n2.outermostLayer == 1) { 
 						forceIs = findForce(2f, distance2);
 					} else if (n1.innermostLayer == 1 || n2.innermostLayer == 1) {  // two inner
 						forceIs = findForce(12f, distance2);

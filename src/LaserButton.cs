@@ -31,6 +31,8 @@ public class LaserButton : MonoBehaviour {
 		timeSinceStruck -= Time.deltaTime;
 		if(timeSinceStruck <= 0) {
 			impotent = false;
+			this.gameObject.transform.FindChild("on").gameObject.SetActive(false);
+			this.gameObject.transform.FindChild("off").gameObject.SetActive(true);
 		}
 	}
 }

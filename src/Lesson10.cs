@@ -92,8 +92,8 @@ public class Lesson10 : MonoBehaviour {
 		StartCoroutine(playAppear(3.5f));
 
 		// At 3s this switches the state to thick (0). That lands after the thick laser fades in at
-		// 2.6s and before the tap prompt at 3.5s.
-		StartCoroutine(changeToFat(3f));
+		// 2.6s and before the tap prompt at 3.5s; it is started by name so that frame 2 can stop it.
+		StartCoroutine("changeToFat", 3f);
 
 		iTween.FadeFrom(thinLaser, iTween.Hash("alpha", 1, "amount", 0, "easetype", iTween.EaseType.easeInOutSine, "delay", 0.0f, "time", 0.1f));
 		iTween.FadeFrom(lasersLookText, iTween.Hash("alpha", 1, "amount", 0, "easetype", iTween.EaseType.easeInOutSine, "delay", 0.5f, "time", 0.1f));
@@ -110,6 +110,7 @@ public class Lesson10 : MonoBehaviour {
 	void runFrame2()
 	{
 		frame2.SetActive(true);
+		StopCoroutine("changeToFat");
 		typeOfState = 3;
 		
 		iTween.ScaleFrom(weCanFocusText, iTween.Hash("scale", new Vector3(0.01f, 0.01f, 1f), "amount", 0, "easetype", iTween.EaseType.easeInOutSine, "delay", 0.3f, "time", 0.1f));

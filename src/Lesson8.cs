@@ -88,9 +88,8 @@ public class Lesson8 : MonoBehaviour {
 		
 		// This coroutine is started by name so that doAnimation can stop itself by that same name.
 		StartCoroutine ("doAnimation");
-		// Two sounds are queued at 0.7 seconds. Only the five text items after the molecule get a
-		// cue, so the molecule itself appears silently.
-		StartCoroutine (playAppear (0.7f));
+		// Only the five text items after the molecule get a cue, so the molecule itself appears
+		// silently.
 		StartCoroutine (playAppear (0.7f));
 		StartCoroutine (playAppear (1.3f));
 		StartCoroutine (playAppear (2.0f));
@@ -117,6 +116,7 @@ public class Lesson8 : MonoBehaviour {
 	void runFrame2() {
 		
 		frame2.SetActive(true);
+		StopCoroutine("doAnimation");
 
 		atom1.SetActive(true);
 		atom2.SetActive(true);

@@ -394,10 +394,6 @@ public class Molecule : ScriptableObject {
 	{
 		if (!electronJustAdded)
 		{
-			electronCount ++;
-			member1.electronCount = 0.5f*electronCount;
-			member2.electronCount = 0.5f*electronCount;
-			
 			electronJustAdded = true;
 			member1.gl.ac.playElectronGot(member1.isPlayer || member2.isPlayer);
 			
@@ -411,6 +407,8 @@ public class Molecule : ScriptableObject {
 					break;
 				}
 			}
+			member1.electronCount = 0.5f*electronCount;
+			member2.electronCount = 0.5f*electronCount;
 		}
 	}
 	public void addMuon()

@@ -290,8 +290,8 @@ public class Nucleus : MonoBehaviour
         {
             // Frame-rate independent damping: 0.93 per 1/30 s, so at 30 fps the factor is 0.93
             // once and at 60 fps it is about 0.964 each frame.
-            myVel.x *= Mathf.Pow(0.93f, (1 / (30 * Time.deltaTime)));
-            myVel.y *= Mathf.Pow(0.93f, (1 / (30 * Time.deltaTime)));
+            myVel.x *= Mathf.Pow(0.93f, (30 * Time.deltaTime));
+            myVel.y *= Mathf.Pow(0.93f, (30 * Time.deltaTime));
             float curSpeed = Mathf.Sqrt(myVel.x * myVel.x + myVel.y * myVel.y);
             if (curSpeed > maxSpeed)
             {

@@ -174,14 +174,14 @@ public class ShareScreen : MonoBehaviour {
                 
 				Application.OpenURL(twitterUrl + 
                                     "?text=" + WWW.EscapeURL(textToDisplay) +
-                                    "&amp;lang=" + WWW.EscapeURL(locale));
+                                    "&lang=" + WWW.EscapeURL(locale));
                 
             }
             else
             {
 				Application.ExternalEval("window.open('" + twitterUrl + 
                                     "?text=" + WWW.EscapeURL(textToDisplay) +
-                                    "&amp;lang=" + WWW.EscapeURL(locale)+
+                                    "&lang=" + WWW.EscapeURL(locale)+
 					   "','_blank')");
                 
             }

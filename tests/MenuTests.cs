@@ -73,6 +73,11 @@ public class MenuTests
 		string shown = p.Run("press MenuControl levelHit 0 2;mouse 512 384" + string.Concat(Enumerable.Repeat(";down;up", 8)) + ";show");
 		Assert.DoesNotContain("lesson:", shown);
 		Assert.Contains("player:", shown);
+
+		// A tap before the first frame's thick look keeps the second frame's light pattern.
+		p.Get<MenuControl>().unlockAll();
+		p.Run("press MenuControl levelHit 6 0;mouse 512 384;wait 1;down;up;wait 3");
+		Assert.Equal(3, ((Lesson10)Runner.Find("Lesson10")).typeOfState);
 	}
 
 	[Fact]

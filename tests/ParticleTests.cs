@@ -70,6 +70,16 @@ public class ParticleTests
 		Assert.True(helium.isPlayer);
 		Assert.Equal(2, helium.protonCount);
 		Assert.Equal(1, helium.muonCount);
+
+		// Out of bonding reach, a lifted player electron beside a settled one pulls on the
+		// weaker curve.
+		Open(p, 143, 5, 146, 9);
+		p.Run("wait 0.1");
+		Player(p).addEnergy(10);
+		p.Run("wait 0.1");
+		gl.nArray.ForEach(n => n.theRB.velocity = Vector2.zero);
+		typeof(GameLoop).GetMethod("FixedUpdate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gl, null);
+		Assert.InRange(gl.nArray[1].theRB.velocity.x, -0.3f, -0.15f);
 	}
 
 	[Fact]
@@ -209,6 +219,11 @@ public class ParticleTests
 		Assert.True(free.isBoundToNull && red.isBoundToNull);
 		Assert.Equal(new float[] { 1, 0, 0, 0, 0 }, red.electronStates);
 		Assert.Equal(new float[] { 0, 1, 0, 0, 0 }, free.electronStates);
+
+		// Taking an electron off a molecule leaves each member half of what is left.
+		m.Init(free, red);
+		free.removeElectron();
+		Assert.Equal(new[] { 1f, 0.5f, 0.5f }, new[] { m.electronCount, free.electronCount, red.electronCount });
 	}
 
 	[Fact]

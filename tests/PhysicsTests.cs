@@ -27,6 +27,12 @@ public class PhysicsTests
 		Assert.InRange(x, Constants.kMinXBoard + 0.6f, Constants.kMinXBoard + 1.2f);
 		p.Run("wait 1");
 		Assert.Equal(x, Player(p).transform.position.x, 2);
+
+		// Let go, the player keeps 0.93 of its speed each 1/30 s.
+		p.Run("release left");
+		Player(p).theRB.velocity = new Vector2(0.5f, 0);
+		p.Run("wait 1");
+		Assert.InRange(Player(p).theRB.velocity.x, 0.03f, 0.1f);
 	}
 
 	[Fact]
