@@ -169,11 +169,13 @@ public class Molecule : ScriptableObject {
 		{
 			burst();
 			// With more than two electrons, the extras are taken off the levels recorded last in
-			// lastOnLevel before redistribution.
+			// lastOnLevel before redistribution, or off the level a shot has lifted them to.
 			for (int qq=3;qq<=electronCount;qq++)
 			{
 				int qqIs = Mathf.RoundToInt(electronCount) - qq;
-				electronStates[lastOnLevel[lastOnLevel.Count-qqIs-1]]--;
+				int levelIs = lastOnLevel[lastOnLevel.Count-qqIs-1];
+				while (electronStates[levelIs] == 0) levelIs++;
+				electronStates[levelIs]--;
 			}
 		}
 		else if (heatEnergy>0)

@@ -224,6 +224,15 @@ public class ParticleTests
 		m.Init(free, red);
 		free.removeElectron();
 		Assert.Equal(new[] { 1f, 0.5f, 0.5f }, new[] { m.electronCount, free.electronCount, red.electronCount });
+
+		// A third electron lifted by a shot still leaves in the burst.
+		m.UpdateYeah();
+		m.addElectron();
+		m.UpdateYeah();
+		m.addElectron();
+		m.addEnergy(2);
+		m.destroyIt();
+		Assert.Equal(2, free.electronCount + red.electronCount);
 	}
 
 	[Fact]
