@@ -27,9 +27,10 @@ public class LaserButton : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Keeps counting below zero while idle, so the first strike always succeeds.
+		// Keeps counting below zero while idle, so the first strike always succeeds; the indicator
+		// is put back once, when the lock ends.
 		timeSinceStruck -= Time.deltaTime;
-		if(timeSinceStruck <= 0) {
+		if(timeSinceStruck <= 0 && impotent) {
 			impotent = false;
 			this.gameObject.transform.FindChild("on").gameObject.SetActive(false);
 			this.gameObject.transform.FindChild("off").gameObject.SetActive(true);
