@@ -32,7 +32,7 @@ public class EdgeFinder : ScriptableObject {
 
 		// One tile is 4/6 ≈ 0.667 world units; offsets centre the 20 by 15 grid, e.g. x starts at
 		// -6.67 and y at -5.
-		float ourTileSize = 4f / (float) 6;
+		float ourTileSize = 4f / 6;
 		float xOffSet = (-1f) * (4f/6) * 10;
 		float yOffSet = ((-1f)*4f/6)*7.5f;
 		//other vars

@@ -27,10 +27,9 @@ public class ElectronGun : MonoBehaviour {
 		else if(extraInfo == 2) { 	dirX = -1; 	this.gameObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,270)); }
 		else if(extraInfo == 3) { 	dirY = -1; 	this.gameObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,0)); }
 		timeShift = timeS;
-		float ts = (float) timeShift;
 		// Staggers guns by thirds of the period: timeS 0 starts at totalTime and fires on the
 		// first frame past it, timeS 1 waits a third of the period.
-		currentTime = totalTime *(3f-ts) / 3f;
+		currentTime = totalTime *(3f-timeShift) / 3f;
 	}
 	
 	// Use this for initialization

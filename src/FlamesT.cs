@@ -18,10 +18,9 @@ public class FlamesT : MonoBehaviour {
 		spotX = atX; spotY = atY;
 		totalTime = 1.5f;
 		timeShift = timeS;
-		float ts = (float) timeShift;
 		// Period 1.5 seconds: on for the first third, off for the rest, with timeS shifting the
 		// start by thirds.
-		currentTime = totalTime *(3f-ts) / 3f;
+		currentTime = totalTime *(3f-timeShift) / 3f;
 		timeOn = totalTime / 3f; timeOff = 2f*totalTime / 3f;
 		activeGO = this.gameObject.transform.FindChild("spikeOn").gameObject;
 		mediumGO = this.gameObject.transform.FindChild("spikeMed").gameObject;

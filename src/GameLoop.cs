@@ -923,7 +923,7 @@ public class GameLoop : MonoBehaviour {
 			// Net charge as a float: protons minus electrons minus muons. A nucleus with 1 proton
 			// and 1 electron scores 0, which sends the pair to the short-range curve (which 3)
 			// instead of the charge-product law.
-			iProton = (float)(n1.protonCount) - (float)(n1.electronCount) - (float)(n1.muonCount);
+			iProton = n1.protonCount - n1.electronCount - n1.muonCount;
 			xDiff2 = (n1.myPos.x);
 			yDiff2 = (n1.myPos.y);
 			// Each unordered pair is visited once (j < i), so the force is applied to n1 and its
@@ -931,7 +931,7 @@ public class GameLoop : MonoBehaviour {
 			for (j=0; j<i; j++) {
 				n2 = quickNArray[j];
 				if (n2.isPlayer || myCheck) { withPlayer = true; } else {withPlayer = false;}
-				jProton = (float)(n2.protonCount) - (float)(n2.electronCount) - (float)(n2.muonCount);
+				jProton = n2.protonCount - n2.electronCount - n2.muonCount;
 				xDiff = (xDiff2 - n2.myPos.x); yDiff = (yDiff2 - n2.myPos.y);
 				distance2 = xDiff*xDiff + yDiff*yDiff;
 				// 2.25 is a squared distance, so bonding is tried only when the centres are closer

@@ -543,8 +543,8 @@ public class LevelDrawing : MonoBehaviour {
             }
 
             //position it!
-            shownItem.transform.localPosition = new Vector3(((float)xIs + 0.5f) * scalar + xBase,
-                                                            ((float)yIs + 0.5f) * scalar + yBase,
+            shownItem.transform.localPosition = new Vector3((xIs + 0.5f) * scalar + xBase,
+                                                            (yIs + 0.5f) * scalar + yBase,
                                                             depthIs);
 
             if (typeIs == 1)
@@ -560,7 +560,7 @@ public class LevelDrawing : MonoBehaviour {
             //if it is a player -- pass to player's nucleus class!
             else if (typeIs == 4 || typeIs == 5)
             {
-                ((Transform)shownItem.transform.FindChild("Nucleus")).GetComponent<PlayerNucleus>().gl = gl;
+                shownItem.transform.FindChild("Nucleus").GetComponent<PlayerNucleus>().gl = gl;
                 Nucleus tempNucleus = shownItem.GetComponent<Nucleus>();
                 tempNucleus.gl = gl;
 
@@ -583,7 +583,7 @@ public class LevelDrawing : MonoBehaviour {
                 Nucleus tempNucleus = shownItem.GetComponent<Nucleus>();
                 tempNucleus.gl = gl;
 
-                ((Transform)shownItem.transform.FindChild("Nucleus")).GetComponent<NPCNucleus>().gl = gl;
+                shownItem.transform.FindChild("Nucleus").GetComponent<NPCNucleus>().gl = gl;
                 if (typeIs == 6)
                 {
                     tempNucleus.CreateIt(1, 0, true);
@@ -660,8 +660,8 @@ public class LevelDrawing : MonoBehaviour {
 
             else if (typeIs == 52)
             {
-                ((Transform)shownItem.transform.FindChild("WithBottom")).gameObject.SetActive(true);
-                ((Transform)shownItem.transform.FindChild("WithoutBottom")).gameObject.SetActive(false);
+                shownItem.transform.FindChild("WithBottom").gameObject.SetActive(true);
+                shownItem.transform.FindChild("WithoutBottom").gameObject.SetActive(false);
             }
 
             else if (typeIs >= 60 && typeIs <= 62)
@@ -801,7 +801,7 @@ public class LevelDrawing : MonoBehaviour {
 		depthIs += (yIs+1) * 0.001f;
 
 		shownItem.transform.parent = gameObject.transform;
-		shownItem.transform.localPosition = new Vector3(((float)(xIs + 1)) * scalar + xBase, ((float)(yIs + 1)) * scalar + yBase, depthIs);
+		shownItem.transform.localPosition = new Vector3((xIs + 1) * scalar + xBase, (yIs + 1) * scalar + yBase, depthIs);
 	}
 
 	//Draw floor tile for open spots
@@ -839,7 +839,7 @@ public class LevelDrawing : MonoBehaviour {
 		// 0.05, and 20 columns fill 1.0.
 		clipScalar = scalar*3.0f/4.0f;
 		
-		tempClip.ClipRect = new Rect (clipScalar*(float)xIs, scalar*(float)(yIs), clipScalar, scalar);
+		tempClip.ClipRect = new Rect (clipScalar*xIs, scalar*yIs, clipScalar, scalar);
 		
 		shownItem.transform.parent = gameObject.transform;
 		shownItem.transform.localPosition = new Vector3(0, 0, 1f);

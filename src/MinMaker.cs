@@ -111,7 +111,7 @@ public class MinMaker : MonoBehaviour {
 		prevButton.SetActive(whichNumber>0);
 		// The last page is the one holding the new-level slot. For example, 25 levels give 25/13 =
 		// 1, so Next appears on page 0 only.
-		nextButton.SetActive(whichNumber<Mathf.CeilToInt((float)(mc.gl.ld.lm.howManyUserLevels()/13)));
+		nextButton.SetActive(whichNumber<Mathf.CeilToInt(mc.gl.ld.lm.howManyUserLevels()/13));
 		trashButton.SetActive(true);
 		
 		loadButton.SetActive(true);
@@ -144,7 +144,7 @@ public class MinMaker : MonoBehaviour {
 		serverInstead = true;
 		subTitle.SetActive (true);
 		prevButton.SetActive(whichNumber>0);
-		nextButton.SetActive(whichNumber<Mathf.CeilToInt((float)((mc.gl.ld.lm.howManyServerLevels()-1)/15)));
+		nextButton.SetActive(whichNumber<Mathf.CeilToInt((mc.gl.ld.lm.howManyServerLevels()-1)/15));
 		trashButton.SetActive(false);
 		
 		loadButton.SetActive(false);

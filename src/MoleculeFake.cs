@@ -28,7 +28,7 @@ public class MoleculeFake : MonoBehaviour {
 		selfForceY = 0f;
 		if (gl.isDown)
 		{
-			Vector2 numHolder = (Vector2)camera.ScreenToWorldPoint(Input.mousePosition);
+			Vector2 numHolder = camera.ScreenToWorldPoint(Input.mousePosition);
 
 			float vectorX = gameObject.transform.localPosition.x-numHolder.x;
 			float vectorY = gameObject.transform.localPosition.y-numHolder.y;

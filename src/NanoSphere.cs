@@ -23,9 +23,8 @@ public class NanoSphere : MonoBehaviour {
 		gl = theLD.gl;
 		myEnergy = 0;
 		timeShift = timeS;
-		float ts = (float) timeShift;
 		// Period split in halves, so timeS 0 and 1 give opposite phases.
-		currentTime = totalTime *(2f-ts) / 2f;
+		currentTime = totalTime *(2f-timeShift) / 2f;
 		nanoBeam = this.gameObject.transform.FindChild("nanoBeam").gameObject;
 		head1 = this.gameObject.transform.FindChild("Head1").gameObject;
 		head2 = this.gameObject.transform.FindChild("Head2").gameObject;

@@ -791,7 +791,7 @@ public class Nucleus : MonoBehaviour
     }
     public void drawCircle(float radIs, int type) {
         // Radius is scaled to the screen with 480 pixels of height as the reference.
-        radIs *= (float)Screen.height / 480f;
+        radIs *= Screen.height / 480f;
         float angleIs;
         for (int i = 0; i < 40; i++)
         {

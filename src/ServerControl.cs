@@ -70,7 +70,7 @@ public class ServerControl : MonoBehaviour {
         	case JSONObject.Type.OBJECT:
             	for(int i = 0; i < obj.list.Count; i++){
             	    string key = (string)obj.keys[i];
-            	    JSONObject j = (JSONObject)obj.list[i];
+            	    JSONObject j = obj.list[i];
             	    accessData(j);
             	}
             	break;
@@ -104,7 +104,7 @@ public class ServerControl : MonoBehaviour {
             	for(int i = 0; i < obj.list.Count; i++){
 					
 					string key = (string)obj.keys[i];
-            	    JSONObject j = (JSONObject)obj.list[i];
+            	    JSONObject j = obj.list[i];
 					
 					
             	    string theResult = accessDataTerm(j);

@@ -22,10 +22,9 @@ public class SpikeT : MonoBehaviour {
 		gl = theLD.gl;
 		totalTime = 4.5f;
 		timeShift = timeS;
-		float ts = (float) timeShift;
 		// Period 4.5 seconds split in thirds: on 1.5 s, off, then the medium sprite for the last
 		// 1.5 s.
-		currentTime = totalTime *(3f-ts) / 3f;
+		currentTime = totalTime *(3f-timeShift) / 3f;
 		timeOn = totalTime / 3f; timeOff = 2f*totalTime / 3f;
 		spikeOn = gl.spikeOn; spikeMed = gl.spikeMed; spikeOff = gl.spikeOff;
 		mySR = mySRGO.GetComponent<SpriteRenderer>();
