@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class EdgeFinder : ScriptableObject {
 	//components
-	private GameLoop gl;
 
 	public EdgeFinder()
 	{

@@ -10,7 +10,6 @@ public class ElectronMoving : MonoBehaviour {
 	public Vector2 myPos;
 	private GameLoop gl;
 	public bool isMuon;
-	private float timeAt;
 	
 	public void setIt(int spotX, int spotY, float dirX, float dirY,GameLoop theGL, bool isM) {
 		gl = theGL;

@@ -9,7 +9,6 @@ public class ElectronMovingShrinking : MonoBehaviour {
 	public Vector2 myPos;
 	private GameLoop gl;
 	public bool isMuon;
-	private float timeAt;
 	private float currSize;
 	
 	public void setIt(int spotX, int spotY, float dirX, float dirY,GameLoop theGL, bool isM, float startingSize) {

@@ -744,8 +744,7 @@ public class GameLoop : MonoBehaviour {
 	public bool tryNano(float energyIs) {
 		bool gotSent = false;
 		for (int i=0; i<sphereArray.Count; i++) {
-			bool out_result = sphereArray[i].tryFiring(energyIs);
-			if (out_result) { gotSent = true; };
+			if (sphereArray[i].tryFiring(energyIs)) { gotSent = true; }
 		}
 		return gotSent;
 	}

@@ -184,7 +184,7 @@ public class LevelDrawing : MonoBehaviour {
 
             if (typeIs == 3)
             {
-                depthIs = depthIs = -0.27f;
+                depthIs = -0.27f;
             }
 
             //offset each depth slightly
@@ -834,10 +834,8 @@ public class LevelDrawing : MonoBehaviour {
 		
 		tk2dClippedSprite tempClip = shownItem.GetComponent<tk2dClippedSprite>();
 		
-		float clipScalar = scalar*Screen.height/Screen.width;
-		// Overrides the line above, so the column width is always 3/4 of a row: 1/15 × 0.75 =
-		// 0.05, and 20 columns fill 1.0.
-		clipScalar = scalar*3.0f/4.0f;
+		// The column width is always 3/4 of a row: 1/15 × 0.75 = 0.05, and 20 columns fill 1.0.
+		float clipScalar = scalar*3.0f/4.0f;
 		
 		tempClip.ClipRect = new Rect (clipScalar*xIs, scalar*yIs, clipScalar, scalar);
 		

@@ -424,9 +424,6 @@ private bool doesTry()
 private bool isValid()
 {
 	//is it completely valid? Decompresses properly?
-	string absolute = Application.absoluteURL;
-	string [] absoluteString = absolute.Split(new char[]{'='});
-	
 	string theString = RequestParameters.GetValue("lvl");
 	
 	if (!isStringValid(theString))

@@ -88,8 +88,7 @@ public class MoleculeFake : MonoBehaviour {
 			float power = 3f;
 
 			float angleBase = gameObject.transform.rotation.eulerAngles.z;
-			float angleRotationPlus = power;
-			float angleTotal = angleBase + angleRotationPlus;
+			float angleTotal = angleBase + power;
 			// Spins 3 degrees every frame, so its speed follows the frame rate.
 			gameObject.transform.rotation = Quaternion.Euler(new Vector3(0, 0, angleTotal));
 		}

@@ -16,7 +16,6 @@ public class Nucleus : MonoBehaviour
     public float[] electronStates;
     public float[] muonStates;
     private float wForceMult = 0.080000006F;
-    private float origX, origY;
     public Rigidbody2D theRB;
     private CircleCollider2D theColl;
     public GameLoop gl;
@@ -45,7 +44,6 @@ public class Nucleus : MonoBehaviour
     public bool isPlayer;
     public int boundStateJustChanged;
     public bool settingSize, settingRedraw;
-    private Material mat;
     public FilterIssue theFI;
 
     public void CreateIt(int pCount, int eCount, bool isS)

@@ -69,7 +69,6 @@ public class ServerControl : MonoBehaviour {
 		switch(obj.type){
         	case JSONObject.Type.OBJECT:
             	for(int i = 0; i < obj.list.Count; i++){
-            	    string key = (string)obj.keys[i];
             	    JSONObject j = obj.list[i];
             	    accessData(j);
             	}
@@ -103,12 +102,10 @@ public class ServerControl : MonoBehaviour {
         	case JSONObject.Type.OBJECT:
             	for(int i = 0; i < obj.list.Count; i++){
 					
-					string key = (string)obj.keys[i];
             	    JSONObject j = obj.list[i];
 					
 					
-            	    string theResult = accessDataTerm(j);
-					myData[i] = theResult;
+					myData[i] = accessDataTerm(j);
             	}
             	break;
         	default:

@@ -269,8 +269,7 @@ public class ShareScreen : MonoBehaviour {
 		// check for errors
         if (www.error == null)
         {
-			string thePage = www.text;
-			bitlyLabel.text = (thePage);
+			bitlyLabel.text = www.text;
 			
         } else {
 			bitlyLabel.text = "error";

@@ -47,9 +47,8 @@ public static class StringByte {
 	public static string givenTheByte(byte theB) {
 		// Counts 32s only while the remainder is above 32, so a remainder of 32 stays whole: 64
 		// encodes as "1w", not "20".
-		int whatsin = int.Parse(theB.ToString());
 		int hundreds = 0;
-		int remainder = whatsin;
+		int remainder = theB;
 		while(remainder > 32) {
 			remainder -=32;
 			hundreds++;

@@ -216,8 +216,7 @@ public void UpdateYeah () {
 			
 			Vector2 tempV = Constants.tileToWorld(currentHit);
 			
-			Vector2 tempV2 = new Vector2(tempV.x,tempV.y);
-			myN.gl.showPath(tempV2,tempV2);
+			myN.gl.showPath(tempV,tempV);
 
 		}
 		

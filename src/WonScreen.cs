@@ -199,9 +199,7 @@ public class WonScreen : MonoBehaviour {
 			"Up and Atom!","Molecool!","Like a Pro-ton!"};
 		
 		int whichToUse = Mathf.FloorToInt(Random.value*coolPhrases.Length);
-		string toUse = coolPhrases[whichToUse];
-		
-		yayText.text = toUse;
+		yayText.text = coolPhrases[whichToUse];
 		
 	}
 }
