@@ -26,8 +26,8 @@ public class EdgeFinder : ScriptableObject {
 		//tile variables
 		int colIs;
 		int rowIs;
-		int heightIs = 20;
-		int widthIs = 15;
+		int widthIs = Constants.kWidth;
+		int heightIs = Constants.kHeight;
 
 		// One tile is 4/6 ≈ 0.667 world units; offsets centre the 20 by 15 grid, e.g. x starts at
 		// -6.67 and y at -5.
@@ -42,15 +42,15 @@ public class EdgeFinder : ScriptableObject {
 		Vector2 startHereIs = new Vector2(0f, 0f);
 
 		//horizontal check
-		for (colIs=0;colIs<heightIs-1;colIs++)
+		for (colIs=0;colIs<widthIs-1;colIs++)
 		{
 			// Scans one vertical tile boundary down all 15 rows, merging consecutive rows whose
 			// two sides differ into a single collider.
-			for (rowIs=0;rowIs<widthIs;rowIs++)
+			for (rowIs=0;rowIs<heightIs;rowIs++)
 			{
 				// Index is row-major with 20 columns per row, so spotIs+1 is the tile to the right
 				// and spotIs+20 the tile below.
-				int spotIs = 20 * rowIs + colIs;
+				int spotIs = widthIs * rowIs + colIs;
 
 
 				// An edge exists only where exactly one side is wall; two walls or two open tiles
@@ -101,23 +101,23 @@ public class EdgeFinder : ScriptableObject {
 				xnewWall.layer = 8;
 				xnewWall.AddComponent<BoxCollider2D>();
 				
-				xnewWall.GetComponent<BoxCollider2D>().center = new Vector2(0.5f*(startHereIs.x+(colIs+1)*ourTileSize+xOffSet),0.5f*(startHereIs.y + (widthIs)*ourTileSize + yOffSet));    
-				xnewWall.GetComponent<BoxCollider2D>().size = new Vector2(0.1f,(-1f) * startHereIs.y + (widthIs)*ourTileSize + yOffSet);    
+				xnewWall.GetComponent<BoxCollider2D>().center = new Vector2(0.5f*(startHereIs.x+(colIs+1)*ourTileSize+xOffSet),0.5f*(startHereIs.y + (heightIs)*ourTileSize + yOffSet));    
+				xnewWall.GetComponent<BoxCollider2D>().size = new Vector2(0.1f,(-1f) * startHereIs.y + (heightIs)*ourTileSize + yOffSet);    
 			}
 		}
 
 		//vertical check
-		for (rowIs=0;rowIs<widthIs-1;rowIs++)
+		for (rowIs=0;rowIs<heightIs-1;rowIs++)
 		{
 			// Vertical check mirrors the horizontal one, comparing each tile with the one below
 			// and merging runs along a row.
-			for (colIs=0;colIs<heightIs;colIs++)
+			for (colIs=0;colIs<widthIs;colIs++)
 			{
-				int spotIs = 20 * rowIs + colIs;
+				int spotIs = widthIs * rowIs + colIs;
 				
 				
-				if ( (isWall(theList[spotIs]) && !isWall(theList[spotIs+20])) ||
-				    (!isWall(theList[spotIs]) && isWall(theList[spotIs+20])) )
+				if ( (isWall(theList[spotIs]) && !isWall(theList[spotIs+widthIs])) ||
+				    (!isWall(theList[spotIs]) && isWall(theList[spotIs+widthIs])) )
 				{
 					if (!inWall)
 					{
@@ -157,8 +157,8 @@ public class EdgeFinder : ScriptableObject {
 				xnewWall.layer = 8;
 				xnewWall.AddComponent<BoxCollider2D>();
 				
-				xnewWall.GetComponent<BoxCollider2D>().center = new Vector2(0.5f*(startHereIs.x+(heightIs)*ourTileSize+xOffSet),0.5f*(startHereIs.y + (rowIs+1)*ourTileSize + yOffSet));    
-				xnewWall.GetComponent<BoxCollider2D>().size = new Vector2( (-1f) * startHereIs.x + (heightIs)*ourTileSize+xOffSet,0.1f);
+				xnewWall.GetComponent<BoxCollider2D>().center = new Vector2(0.5f*(startHereIs.x+(widthIs)*ourTileSize+xOffSet),0.5f*(startHereIs.y + (rowIs+1)*ourTileSize + yOffSet));    
+				xnewWall.GetComponent<BoxCollider2D>().size = new Vector2( (-1f) * startHereIs.x + (widthIs)*ourTileSize+xOffSet,0.1f);
 			}
 		}
 

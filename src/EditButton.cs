@@ -31,11 +31,10 @@ public class EditButton : MonoBehaviour
 		
 		myValue = goToValue;
 
-		// This local shadows the myText field, so the string field is never set here; only the
-		// child TextMesh gets the name.
-		TextMesh myText = this.gameObject.transform.FindChild ("WhoText").gameObject.GetComponent<TextMesh> ();
+		// Only the child TextMesh gets the name; the myText field is not set here.
+		TextMesh whoText = this.gameObject.transform.FindChild ("WhoText").gameObject.GetComponent<TextMesh> ();
 				
-		myText.text = findText (myValue);
+		whoText.text = findText (myValue);
 	
 		
 	}

@@ -86,14 +86,14 @@ public class EditorControl : MonoBehaviour
 	/// level, and 2 appends as a server level without leaving the load screen. Any other value is
 	/// accepted but does nothing.
 	/// </summary>
-	public void loadHit (string newThing, int theStyle)
+	public void loadHit (string levelCode, int theStyle)
 	{
 		// Both the compressed form and the decompressed text must pass validation; failing either
 		// one ends at the invalid bar.
-		if (ld.lm.checkValidityOfCompressedString (newThing)) {
+		if (ld.lm.checkValidityOfCompressedString (levelCode)) {
 			Debug.Log ("decompress valid");
 		
-			string toPut = ld.lm.decompressIt (newThing);
+			string toPut = ld.lm.decompressIt (levelCode);
 		
 			Debug.Log (toPut);
 		

@@ -107,9 +107,9 @@ public class FloatingBeam : MonoBehaviour
 		this.gameObject.transform.localPosition = new Vector3 (newXOff, newYOff, 0);
 
 
-		float atan21 = Mathf.Atan2 (yDiff, xDiff);
+		float angleIs = Mathf.Atan2 (yDiff, xDiff);
 		
-		this.gameObject.transform.localRotation = Quaternion.Euler (new Vector3(0,0,57.295776f*atan21));
+		this.gameObject.transform.localRotation = Quaternion.Euler (new Vector3(0,0,57.295776f*angleIs));
 		
 		//scale it!
 		float lengthIs = Mathf.Sqrt(xDiff*xDiff + yDiff*yDiff);

@@ -478,19 +478,19 @@ public class GameLoop : MonoBehaviour {
 			
 			menuC.lmcW.justAppeared();
 			
-			bool tryPresent = false;
+			bool pPresent = false;
 			bool oPresent = false;
 			if (catNow == 2) { 
-				tryPresent = true;
+				pPresent = true;
 				if (levelNow >= 3) { oPresent = true; }
 			}
-			if (catNow == 3) { tryPresent = true; oPresent = true; }
-			if (catNow == 5 && levelNow == 0) { tryPresent = true; }
-			if (catNow == 6) { tryPresent = true; }
-			theMeter.pPresent = tryPresent;
+			if (catNow == 3) { pPresent = true; oPresent = true; }
+			if (catNow == 5 && levelNow == 0) { pPresent = true; }
+			if (catNow == 6) { pPresent = true; }
+			theMeter.pPresent = pPresent;
 			theMeter.oPresent = oPresent;
 			theMeter.hintSet1Present = catNow == 2 && levelNow == 2;
-			theMeter.gameObject.SetActive(tryPresent || oPresent);	
+			theMeter.gameObject.SetActive(pPresent || oPresent);	
 			
 			if (levelNow == 0 && catNow == 0) {
 				fingerDrag.gameObject.SetActive(true);
@@ -807,7 +807,7 @@ public class GameLoop : MonoBehaviour {
 	public void makeEditScreen() {
 		int currX = 0; int currY = 0;
 		float xJump = 2.5f;
-		float yJump2 = 1.5f;
+		float yJump = 1.5f;
 		
 		// Only the listed IDs get edit buttons, laid out 8 per row, 2.5 units apart across and 1.5
 		// units apart down.
@@ -824,7 +824,7 @@ public class GameLoop : MonoBehaviour {
 				theB.setIt(i, this);
 				
 				theO.transform.parent = EditScreen.transform;
-				theO.transform.localPosition = new Vector3(currX*xJump+Constants.kMinXBoard-3f, -currY*yJump2-Constants.kMinYBoard+3, 0);
+				theO.transform.localPosition = new Vector3(currX*xJump+Constants.kMinXBoard-3f, -currY*yJump-Constants.kMinYBoard+3, 0);
 				currX+=1;
 				if (currX > 7) {
 					currX = 0;
@@ -899,7 +899,7 @@ public class GameLoop : MonoBehaviour {
 		int i, j;
 		Nucleus n1, n2;
 		float iProton, jProton;
-		float xDiff; float xDiff2; float yDiff; float yDiff2; float distance2;
+		float xDiff; float n1X; float yDiff; float n1Y; float distance2;
 		float totalElectrom; float onlyMuons; float totalParticles;
 		float forceIs; float forceX; float forceY;
 		
@@ -923,15 +923,15 @@ public class GameLoop : MonoBehaviour {
 			// and 1 electron scores 0, which sends the pair to the short-range curve (which 3)
 			// instead of the charge-product law.
 			iProton = n1.protonCount - n1.electronCount - n1.muonCount;
-			xDiff2 = (n1.myPos.x);
-			yDiff2 = (n1.myPos.y);
+			n1X = (n1.myPos.x);
+			n1Y = (n1.myPos.y);
 			// Each unordered pair is visited once (j < i), so the force is applied to n1 and its
 			// negation to n2 in the same pass.
 			for (j=0; j<i; j++) {
 				n2 = quickNArray[j];
 				if (n2.isPlayer || myCheck) { withPlayer = true; } else {withPlayer = false;}
 				jProton = n2.protonCount - n2.electronCount - n2.muonCount;
-				xDiff = (xDiff2 - n2.myPos.x); yDiff = (yDiff2 - n2.myPos.y);
+				xDiff = (n1X - n2.myPos.x); yDiff = (n1Y - n2.myPos.y);
 				distance2 = xDiff*xDiff + yDiff*yDiff;
 				// 2.25 is a squared distance, so bonding is tried only when the centres are closer
 				// than 1.5 units and neither nucleus is still in its bond cooldown.

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class LaserButton : MonoBehaviour {
 	public int strength;
-	private float timeSinceStruck;
+	private float lockTimeLeft;
 	private bool impotent;
 
 	// Use this for initialization
@@ -17,7 +17,7 @@ public class LaserButton : MonoBehaviour {
 	public bool strikeIt() {
 		if(!impotent) {
 			impotent = true;
-			timeSinceStruck = 2f;
+			lockTimeLeft = 2f;
 			this.gameObject.transform.FindChild("on").gameObject.SetActive(true);
 			this.gameObject.transform.FindChild("off").gameObject.SetActive(false);
 			return true;
@@ -29,8 +29,8 @@ public class LaserButton : MonoBehaviour {
 	void Update () {
 		// Keeps counting below zero while idle, so the first strike always succeeds; the indicator
 		// is put back once, when the lock ends.
-		timeSinceStruck -= Time.deltaTime;
-		if(timeSinceStruck <= 0 && impotent) {
+		lockTimeLeft -= Time.deltaTime;
+		if(lockTimeLeft <= 0 && impotent) {
 			impotent = false;
 			this.gameObject.transform.FindChild("on").gameObject.SetActive(false);
 			this.gameObject.transform.FindChild("off").gameObject.SetActive(true);

@@ -710,7 +710,7 @@ public class LevelDrawing : MonoBehaviour {
 		}
 
 		// Filters (80 to 87) count as wall here, so they get wall edges like type 1.
-		bool thisIs = (currentInfo[i] == 1 || (currentInfo[i] >= 80) && currentInfo[i] <= 87);
+		bool thisIsWall = (currentInfo[i] == 1 || (currentInfo[i] >= 80) && currentInfo[i] <= 87);
 		bool rightIsWall = true;
 		
 		// Cells past the grid's right or bottom side count as wall.
@@ -730,10 +730,10 @@ public class LevelDrawing : MonoBehaviour {
 		}
 
 		//if this run goes unchanged:
-		if(thisIs == true && rightIsWall == true && belowIsWall == true && belowRightIsWall == true) {
+		if(thisIsWall == true && rightIsWall == true && belowIsWall == true && belowRightIsWall == true) {
 			return;
 		}
-		if(thisIs == false && rightIsWall == false && belowIsWall == false && belowRightIsWall == false) {
+		if(thisIsWall == false && rightIsWall == false && belowIsWall == false && belowRightIsWall == false) {
 			return;
 		}
 
@@ -743,46 +743,46 @@ public class LevelDrawing : MonoBehaviour {
 
 		string prefabName = string.Empty;
 
-		if(thisIs == true && rightIsWall == true && belowIsWall == false && belowRightIsWall == false) {
+		if(thisIsWall == true && rightIsWall == true && belowIsWall == false && belowRightIsWall == false) {
 			prefabName = "Walls/Horiz1";
 		}
-		else if(thisIs == false && rightIsWall == false && belowIsWall == true && belowRightIsWall == true) {
+		else if(thisIsWall == false && rightIsWall == false && belowIsWall == true && belowRightIsWall == true) {
 			prefabName = "Walls/Horiz2";
 		}
-		else if(thisIs == true && rightIsWall == false && belowIsWall == true && belowRightIsWall == false) {
+		else if(thisIsWall == true && rightIsWall == false && belowIsWall == true && belowRightIsWall == false) {
 			prefabName = "Walls/Vert1";
 		}
-		else if(thisIs == false && rightIsWall == true && belowIsWall == false && belowRightIsWall == true) {
+		else if(thisIsWall == false && rightIsWall == true && belowIsWall == false && belowRightIsWall == true) {
 			prefabName = "Walls/Vert2";
 		}
-		else if(thisIs == true && rightIsWall == false && belowIsWall == true && belowRightIsWall == true) {
+		else if(thisIsWall == true && rightIsWall == false && belowIsWall == true && belowRightIsWall == true) {
 			prefabName = "Walls/Two2";
 		}
-		else if(thisIs == false && rightIsWall == true && belowIsWall == false && belowRightIsWall == false) {
+		else if(thisIsWall == false && rightIsWall == true && belowIsWall == false && belowRightIsWall == false) {
 			prefabName = "Walls/Two1";
 		}
-		else if(thisIs == true && rightIsWall == true && belowIsWall == true && belowRightIsWall == false) {
+		else if(thisIsWall == true && rightIsWall == true && belowIsWall == true && belowRightIsWall == false) {
 			prefabName = "Walls/One2";
 		}
-		else if(thisIs == false && rightIsWall == false && belowIsWall == false && belowRightIsWall == true) {
+		else if(thisIsWall == false && rightIsWall == false && belowIsWall == false && belowRightIsWall == true) {
 			prefabName = "Walls/One1";
 		}
-		else if(thisIs == true && rightIsWall == true && belowIsWall == false && belowRightIsWall == true) {
+		else if(thisIsWall == true && rightIsWall == true && belowIsWall == false && belowRightIsWall == true) {
 			prefabName = "Walls/Four2";
 		}
-		else if(thisIs == false && rightIsWall == false && belowIsWall == true && belowRightIsWall == false) {
+		else if(thisIsWall == false && rightIsWall == false && belowIsWall == true && belowRightIsWall == false) {
 			prefabName = "Walls/Four1";
 		}
-		else if(thisIs == false && rightIsWall == true && belowIsWall == true && belowRightIsWall == true) {
+		else if(thisIsWall == false && rightIsWall == true && belowIsWall == true && belowRightIsWall == true) {
 			prefabName = "Walls/Three2";
 		}
-		else if(thisIs == true && rightIsWall == false && belowIsWall == false && belowRightIsWall == false) {
+		else if(thisIsWall == true && rightIsWall == false && belowIsWall == false && belowRightIsWall == false) {
 			prefabName = "Walls/Three1";
 		}
-		else if(thisIs == false && rightIsWall == true && belowIsWall == true && belowRightIsWall == false) {
+		else if(thisIsWall == false && rightIsWall == true && belowIsWall == true && belowRightIsWall == false) {
 			prefabName = "Walls/X1";
 		}
-		else if(thisIs == true && rightIsWall == false && belowIsWall == false && belowRightIsWall == true) {
+		else if(thisIsWall == true && rightIsWall == false && belowIsWall == false && belowRightIsWall == true) {
 			prefabName = "Walls/X2";
 		}
 		else {
@@ -817,10 +817,10 @@ public class LevelDrawing : MonoBehaviour {
 		
 		// Walls and filters get no floor; every other cell gets a clipped piece of one shared
 		// floor image.
-		bool thisIs = (currentInfo[i] == 1 || (currentInfo[i] >= 80)  && currentInfo[i] <= 87);
+		bool thisIsWall = (currentInfo[i] == 1 || (currentInfo[i] >= 80)  && currentInfo[i] <= 87);
 		
 		//walls get no floor
-		if(thisIs == true) {
+		if(thisIsWall == true) {
 			return;
 		}
 		

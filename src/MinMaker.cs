@@ -118,16 +118,16 @@ public class MinMaker : MonoBehaviour {
 		
 		setTitle();
 		int startI = whichNumber*13;
-		int[]howManyLevel = mc.gl.ld.lm.fetchInfoMade(startI,13,false);
+		int[]levelStates = mc.gl.ld.lm.fetchInfoMade(startI,13,false);
 		// Trash mode stays on only if some slot on the page holds a value above 1. Otherwise the
 		// orbs and the trash control are switched off.
 		bool nothingIsGreaterThanOne = true;
 		List<int>listOfLevels = new List<int>();
-		for(int i =0;i<howManyLevel.Length;i++){
-			if(howManyLevel[i]>1){
+		for(int i =0;i<levelStates.Length;i++){
+			if(levelStates[i]>1){
 				nothingIsGreaterThanOne = false;
 			}
-			listOfLevels.Add(howManyLevel[i]);
+			listOfLevels.Add(levelStates[i]);
 		}
 		string[] giveTitles = mc.gl.ld.lm.fetchListOfTitlesMade(startI,13,false);
 		setAll(listOfLevels,giveTitles);	
@@ -153,10 +153,10 @@ public class MinMaker : MonoBehaviour {
 		int startI = whichNumber*15;
 		
 		
-		int[]howManyLevel = mc.gl.ld.lm.fetchInfoMade(startI,15,true);
+		int[]levelStates = mc.gl.ld.lm.fetchInfoMade(startI,15,true);
 		List<int>listOfLevels = new List<int>();
-		for(int i =0;i<howManyLevel.Length;i++){
-			listOfLevels.Add(howManyLevel[i]);
+		for(int i =0;i<levelStates.Length;i++){
+			listOfLevels.Add(levelStates[i]);
 		}
 		string[] giveTitles = mc.gl.ld.lm.fetchListOfTitlesMade(startI,15,true);
 		setAll(listOfLevels,giveTitles);	

@@ -553,12 +553,12 @@ public class Molecule : ScriptableObject {
 		{
 			// The meter is only shown for the player's molecule and only reads the first three
 			// levels.
-			int[] methodCheck = new int[3];
-			methodCheck[0] = Mathf.RoundToInt(electronStates[0]);
-			methodCheck[1] = Mathf.RoundToInt(electronStates[1]);
-			methodCheck[2] = Mathf.RoundToInt(electronStates[2]);
+			int[] eLevels = new int[3];
+			eLevels[0] = Mathf.RoundToInt(electronStates[0]);
+			eLevels[1] = Mathf.RoundToInt(electronStates[1]);
+			eLevels[2] = Mathf.RoundToInt(electronStates[2]);
 
-			member1.gl.theMeter.setMeter(methodCheck);
+			member1.gl.theMeter.setMeter(eLevels);
 		}
 		//deactiveate all
 		member1.clearAllOrbits();

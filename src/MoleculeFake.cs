@@ -28,10 +28,10 @@ public class MoleculeFake : MonoBehaviour {
 		selfForceY = 0f;
 		if (gl.isDown)
 		{
-			Vector2 numHolder = camera.ScreenToWorldPoint(Input.mousePosition);
+			Vector2 pointerPos = camera.ScreenToWorldPoint(Input.mousePosition);
 
-			float vectorX = gameObject.transform.localPosition.x-numHolder.x;
-			float vectorY = gameObject.transform.localPosition.y-numHolder.y;
+			float vectorX = gameObject.transform.localPosition.x-pointerPos.x;
+			float vectorY = gameObject.transform.localPosition.y-pointerPos.y;
 			float lengthIs = Mathf.Sqrt(vectorX*vectorX + vectorY*vectorY);
 			
 			if (lengthIs > 0f)

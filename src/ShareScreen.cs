@@ -157,9 +157,9 @@ public class ShareScreen : MonoBehaviour {
 	
 	public void twitterHit(){
 		
-		string theTitle = mc.gl.ld.lm.getTitleMade();
+		string thisTitle = mc.gl.ld.lm.getTitleMade();
 		
-		ShareToTwitter("\"" + theTitle +"\""+" - Betcha can't beat my level in #BondBreaker: " + initialLink);
+		ShareToTwitter("\"" + thisTitle +"\""+" - Betcha can't beat my level in #BondBreaker: " + initialLink);
 	}
 	
 	private void ShareToTwitter(string textToDisplay)

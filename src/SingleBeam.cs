@@ -15,11 +15,11 @@ public class SingleBeam : MonoBehaviour {
 		
 		// Screen width scaled to a 720-unit height: 1920x1080 and 1280x720 both give 1280, so
 		// widHalf is 640.
-		int	larger = Mathf.RoundToInt(Screen.width * 720f/ Screen.height);
+		int	scaledWidth = Mathf.RoundToInt(Screen.width * 720f/ Screen.height);
 		
 		bc = bcIs;
 		
-		widHalf = Mathf.CeilToInt(0.5f * larger);
+		widHalf = Mathf.CeilToInt(0.5f * scaledWidth);
 		
 		myX = widHalf;
 		

@@ -38,22 +38,22 @@ public static class StringByte {
 		// Example: "7v" gives 7*32+31 = 255; larger pairs such as "w0" (1024) are clamped to 255.
 		int answer = firstInt * 32 + secondInt;
 		if(answer >255) { answer = 255; }
-		// The low byte of the little- or big-endian int is taken as bits[0]; after the clamp the
+		// The low byte of the little- or big-endian int is taken as bytes[0]; after the clamp the
 		// value fits in one byte.
-		byte[] bits = System.BitConverter.GetBytes(answer);
-		return bits[0];
+		byte[] bytes = System.BitConverter.GetBytes(answer);
+		return bytes[0];
 	}
 	
 	public static string givenTheByte(byte theB) {
 		// Counts 32s only while the remainder is above 32, so a remainder of 32 stays whole: 64
 		// encodes as "1w", not "20".
-		int hundreds = 0;
+		int thirtyTwos = 0;
 		int remainder = theB;
 		while(remainder > 32) {
 			remainder -=32;
-			hundreds++;
+			thirtyTwos++;
 		}
-		return intToString(hundreds) + intToString(remainder);
+		return intToString(thirtyTwos) + intToString(remainder);
 	}
 	
 	/// <summary>

@@ -95,7 +95,7 @@ public void UpdateYeah () {
 	
 		
 		float unitWalk = 1f;
-		float positionedWalk = 0.7071f;
+		float diagonalWalk = 0.7071f;
 		float powerWalk = 9.25f;
 		float xWalk = 0;
 		float yWalk = 0;
@@ -167,18 +167,18 @@ public void UpdateYeah () {
 			}
 			
 			
-			Vector2 currentScreenFocus = Constants.screenToTile(Input.mousePosition);
+			Vector2 currentTileFocus = Constants.screenToTile(Input.mousePosition);
 
 			// In relative control (style 1), the target is the node's position at press time plus
 			// the pointer movement since then, scaled by multIs. Style 0 aims straight at the
 			// pointer.
-			float xToSet = multIs*(currentScreenFocus.x-downSpot.x) + downSpotN.x;
-			float yToSet = multIs*(currentScreenFocus.y-downSpot.y) + downSpotN.y;
+			float xToSet = multIs*(currentTileFocus.x-downSpot.x) + downSpotN.x;
+			float yToSet = multIs*(currentTileFocus.y-downSpot.y) + downSpotN.y;
 			
 			if (myN.gl.controlStyle == 0)
 			{
-				xToSet = currentScreenFocus.x;
-				yToSet = currentScreenFocus.y;
+				xToSet = currentTileFocus.x;
+				yToSet = currentTileFocus.y;
 			}
 			
 			Vector2 currentHit = new Vector2(xToSet,yToSet);
@@ -234,13 +234,13 @@ public void UpdateYeah () {
 		{
 			if (upDown)
 			{
-				dirX = -positionedWalk;
-				dirY = positionedWalk;
+				dirX = -diagonalWalk;
+				dirY = diagonalWalk;
 			}			
 			else if (downDown)
 			{
-				dirX = -positionedWalk;
-				dirY = -positionedWalk;
+				dirX = -diagonalWalk;
+				dirY = -diagonalWalk;
 			}
 			else
 			{
@@ -251,13 +251,13 @@ public void UpdateYeah () {
 		{
 			if (upDown)
 			{
-				dirX = positionedWalk;
-				dirY = positionedWalk;
+				dirX = diagonalWalk;
+				dirY = diagonalWalk;
 			}
 			else if (downDown)
 			{
-				dirX = positionedWalk;
-				dirY = -positionedWalk;
+				dirX = diagonalWalk;
+				dirY = -diagonalWalk;
 			}
 			else
 			{
