@@ -124,7 +124,7 @@ public class AttractorIssue : MonoBehaviour {
 			// lifetime counts down, so a particle is born at endPos and ends at startPos.
 			float position = particles[i].lifetime / particles[i].startLifetime;
 			// Zero at both ends, so the sideways wiggle peaks midway along the line.
-			float wiggleX = offsetIs*Mathf.Sin (position*3.1415927f);
+			float wiggleX = offsetIs*Mathf.Sin (position*Mathf.PI);
 			
 			float newX = startPos.x*(1-position)+endPos.x*position + sinIs * wiggleX;
 			float newY = startPos.y*(1-position)+endPos.y*position - cosIs * wiggleX;

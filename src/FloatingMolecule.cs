@@ -45,7 +45,7 @@ public class FloatingMolecule : MonoBehaviour {
 		// Set up on the first frame, so centerPos picks up the position the factory assigned.
 		if (!isSetUp) {
 
-			movingAxis = Random.value*3.1415927f;
+			movingAxis = Random.value*Mathf.PI;
 			axisC = Mathf.Cos (movingAxis);
 			axisS = Mathf.Sin (movingAxis);
 
@@ -95,7 +95,7 @@ public class FloatingMolecule : MonoBehaviour {
 		}
 
 		// One ellipse per period, and directionIs sets its turning sense.
-		aroundIs = currentTime/timeAround * 2*3.1415927f;
+		aroundIs = currentTime/timeAround * 2*Mathf.PI;
 		float axesX = amplitudeX * Mathf.Cos (aroundIs);
 		float axesY = directionIs * amplitudeY * Mathf.Sin (aroundIs);
 		

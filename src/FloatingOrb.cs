@@ -72,7 +72,7 @@ public class FloatingOrb : MonoBehaviour
 		// that moment, so setMeUp sets the position before calling Update.
 		if (!isSetUp) {
 		
-			movingAxis = Random.value * 3.1415927f;
+			movingAxis = Random.value * Mathf.PI;
 			
 			axisC = Mathf.Cos (movingAxis);
 			axisS = Mathf.Sin (movingAxis);
@@ -100,7 +100,7 @@ public class FloatingOrb : MonoBehaviour
 			currentTime -= timeAround;			
 		}
 		
-		aroundIs = (currentTime / timeAround) * 2 * 3.1415927f;
+		aroundIs = (currentTime / timeAround) * 2 * Mathf.PI;
 		
 		float newX = amplitudeX * Mathf.Cos (aroundIs);
 		

@@ -772,7 +772,7 @@ public class Nucleus : MonoBehaviour
             float centerX = ((-boundTo.member1.gameObject.transform.position.x + boundTo.member2.gameObject.transform.position.x)*.5f);
             float centerY = ((-boundTo.member1.gameObject.transform.position.y + boundTo.member2.gameObject.transform.position.y) * .5f);
             target.transform.localPosition = new Vector3(centerX, centerY, 0);
-            target.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, angleIs * 180f / 3.1415927f));
+            target.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, angleIs * 180f / Mathf.PI));
             target.transform.localScale = new Vector3(scaler, 1, 1);
             spinningEHolder1.transform.localPosition = new Vector3(centerX, centerY, -.2f);
             spinningEHolder2.transform.localPosition = new Vector3(centerX, centerY, -.2f);
@@ -793,7 +793,7 @@ public class Nucleus : MonoBehaviour
         float angleIs;
         for (int i = 0; i < 40; i++)
         {
-            angleIs = (float)i / 40 * 3.1415927f * 2;
+            angleIs = (float)i / 40 * Mathf.PI * 2;
             orbitList.Add(new Vector2(radIs * Mathf.Cos(angleIs), radIs * Mathf.Sin(angleIs)));
         }
     }

@@ -59,7 +59,7 @@ public class Spheres : MonoBehaviour {
 		}
 		GameObject theCollider = theColliders[withWhom];
 		// angle is in radians; converted to degrees for the rotation.
-		theCollider.transform.rotation = Quaternion.Euler(new Vector3(0,0,angle*180f/3.1415927f));
+		theCollider.transform.rotation = Quaternion.Euler(new Vector3(0,0,angle*180f/Mathf.PI));
 		theCollider.transform.localScale = new Vector3(lengthIs, 1f, 1f);
 		// Places the segment's centre half its length back along the angle, so it reaches from the
 		// sphere outward.

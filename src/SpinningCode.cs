@@ -46,7 +46,7 @@ public class SpinningCode : MonoBehaviour {
 		}
 		else {
 			// Without a molecule, the orbit is a plain circle.
-			fakeAngle = actualRot*3.1415927f/180f;
+			fakeAngle = actualRot*Mathf.PI/180f;
 			float fakeX = fakeLengthBetween * Mathf.Cos (fakeAngle);
 			float fakeY = fakeLengthBetween * Mathf.Sin (fakeAngle);
 			innerE.transform.localPosition = new Vector3(fakeX,fakeY,0);
