@@ -263,7 +263,7 @@ public class EditorControl : MonoBehaviour
 		upperLeftX = -471;
 		upperLeftY = -351;
 		
-		allTheSprites = new TileLabel[300];
+		allTheSprites = new TileLabel[Constants.kWidth*Constants.kHeight];
 		
 		for (int i = 0; i < allTheSprites.Length; i++) {
 			
@@ -278,8 +278,8 @@ public class EditorControl : MonoBehaviour
 			int findX = i;
 			int findY = 0;
 			
-			while (findX >= 20) {
-				findX -= 20;
+			while (findX >= Constants.kWidth) {
+				findX -= Constants.kWidth;
 				findY += 1;
 			}
 
@@ -293,7 +293,7 @@ public class EditorControl : MonoBehaviour
 
 			// Border cells are created so the indices stay aligned with the map, but they are
 			// hidden and cannot be clicked.
-			if (findX == 0 || findX == 19 || findY == 0 || findY == 14) {
+			if (findX == 0 || findX == Constants.kWidth-1 || findY == 0 || findY == Constants.kHeight-1) {
 				
 			
 				
@@ -592,14 +592,14 @@ public class EditorControl : MonoBehaviour
 	private void createTheWalls ()
 	{
 		for (int i = 0; i < mapAsSheStands.Length; i++) {
-			int findX = i % 20;
-			int findY = i / 20;
+			int findX = i % Constants.kWidth;
+			int findY = i / Constants.kWidth;
 			
-			if (findX < 19 && findY != 0 && findY != 14 && (isWallType (mapAsSheStands [i]) != isWallType (mapAsSheStands [i + 1]))) {
+			if (findX < Constants.kWidth-1 && findY != 0 && findY != Constants.kHeight-1 && (isWallType (mapAsSheStands [i]) != isWallType (mapAsSheStands [i + 1]))) {
 				addWall (i, 0);
 			}
 		
-			if (findY < 14 && findX != 0 && findX != 19 && (isWallType (mapAsSheStands [i]) != isWallType (mapAsSheStands [i + 20]))) {
+			if (findY < Constants.kHeight-1 && findX != 0 && findX != Constants.kWidth-1 && (isWallType (mapAsSheStands [i]) != isWallType (mapAsSheStands [i + Constants.kWidth]))) {
 				addWall (i, 90);
 			}
 		}
@@ -692,7 +692,7 @@ public class EditorControl : MonoBehaviour
 	/// </summary>
 	private void setMap ()
 	{
-		mapAsSheStands = new int[300];
+		mapAsSheStands = new int[Constants.kWidth*Constants.kHeight];
 		
 		for (int i = 0; i < mapAsSheStands.Length; i++) {
 			mapAsSheStands [i] = Mathf.FloorToInt (Random.value * 100);
@@ -750,7 +750,7 @@ public class EditorControl : MonoBehaviour
 	/// </summary>
 	private void setMap (int[] currSetup)
 	{
-		mapAsSheStands = new int[300];
+		mapAsSheStands = new int[Constants.kWidth*Constants.kHeight];
 		
 		for (int i = 0; i < mapAsSheStands.Length; i++) {
 			if (i < currSetup.Length) {
@@ -790,7 +790,7 @@ public class EditorControl : MonoBehaviour
 			clearThis (5); //clear out other players
 		}		
 		
-		mapAsSheStands [myX + myY * 20] = whatAdding;
+		mapAsSheStands [myX + myY * Constants.kWidth] = whatAdding;
 		
 		
 		toRedraw = true;

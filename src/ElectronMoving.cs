@@ -82,9 +82,9 @@ public class ElectronMoving : MonoBehaviour {
 		// Rounded position must stay on the board before indexing currentInfo, or the array index
 		// would be out of range.
 		int xPos = Mathf.RoundToInt(myPos.x); int yPos = Mathf.RoundToInt(myPos.y);
-		if(xPos < 0 || yPos < 0 || xPos >= 20 || yPos >= 15) { shouldSnatch = true; }
+		if(xPos < 0 || yPos < 0 || xPos >= Constants.kWidth || yPos >= Constants.kHeight) { shouldSnatch = true; }
 		else {
-			int info = gl.ld.currentInfo[xPos + yPos * 20];
+			int info = gl.ld.currentInfo[xPos + yPos * Constants.kWidth];
 			// Tile 1 removes the particle; tiles 53 and 52 remove it only while their switch layer
 			// is active.
 			if(info == 1) { shouldSnatch = true;}

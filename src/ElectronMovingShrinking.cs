@@ -87,9 +87,9 @@ public class ElectronMovingShrinking : MonoBehaviour {
 		bool shouldSnatch = false;
 		// Bounds are checked before the array lookup, since x + y*20 assumes a 20-wide board.
 		int xPos = Mathf.RoundToInt(myPos.x); int yPos = Mathf.RoundToInt(myPos.y);
-		if(xPos < 0 || yPos < 0 || xPos >= 20 || yPos >= 15) { shouldSnatch = true; }
+		if(xPos < 0 || yPos < 0 || xPos >= Constants.kWidth || yPos >= Constants.kHeight) { shouldSnatch = true; }
 		else {
-			int info = gl.ld.currentInfo[xPos + yPos * 20];
+			int info = gl.ld.currentInfo[xPos + yPos * Constants.kWidth];
 			// Tile 1 removes the particle; tiles 53 and 52 only while the matching switch layer
 			// shows.
 			if(info == 1) { shouldSnatch = true;}

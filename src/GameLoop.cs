@@ -98,7 +98,7 @@ public class GameLoop : MonoBehaviour {
 		
 		Constants.kMinYBoard = -5f;
 		Constants.kMinXBoard = -10f/1.5f;
-		Constants.tileSize = Screen.height/15;
+		Constants.tileSize = Screen.height/Constants.kHeight;
 		Constants.sWidth = Screen.width;
 		Constants.sHeight = Screen.height;
 		// Assert the state of the world:

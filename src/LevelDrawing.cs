@@ -31,9 +31,9 @@ public class LevelDrawing : MonoBehaviour {
 		lm = (LevelMaker)ScriptableObject.CreateInstance ( "LevelMaker" );
 		lm.setLevels ();
 
-		onScreen = new GameObject[300];
-		onScreenWall = new GameObject[300];
-		onScreenFloor = new GameObject[300];
+		onScreen = new GameObject[Constants.kWidth*Constants.kHeight];
+		onScreenWall = new GameObject[Constants.kWidth*Constants.kHeight];
+		onScreenFloor = new GameObject[Constants.kWidth*Constants.kHeight];
 	}
 
 	//Make FAKE level -- from a string of level code
@@ -43,14 +43,14 @@ public class LevelDrawing : MonoBehaviour {
 		string typesAre = levelCodeInfo[levelCodeInfo.Length-1];
 		string[] typesSplit = typesAre.Split(',');
 		
-		currentInfo = new int[20*15];
+		currentInfo = new int[Constants.kWidth*Constants.kHeight];
 		int spotInRow = 0;
 		int rowIs = 0;
 		
 		for(int i = 0; i < currentInfo.Length; i++) {
 			int tmp = 0;
 			//set edges
-			if(spotInRow == 0 || spotInRow == 19 || rowIs == 0 || rowIs == 14) {
+			if(spotInRow == 0 || spotInRow == Constants.kWidth-1 || rowIs == 0 || rowIs == Constants.kHeight-1) {
 				tmp = 1;
 			}
 			
@@ -65,7 +65,7 @@ public class LevelDrawing : MonoBehaviour {
 			currentInfo[i] = tmp;
 			
 			spotInRow++;
-			if(spotInRow == 20) {
+			if(spotInRow == Constants.kWidth) {
 				spotInRow = 0;
 				rowIs++;
 			}
@@ -99,8 +99,8 @@ public class LevelDrawing : MonoBehaviour {
         int typeIs = currentInfo[i];
 
         //with offset:
-        int xIs = i % 20;
-        int yIs = i / 20;
+        int xIs = i % Constants.kWidth;
+        int yIs = i / Constants.kWidth;
 
         // Each cell is two thirds of a unit wide, so 20 cells span about 13.3 units.
         float scalar = 0.66666666667f;
@@ -701,8 +701,8 @@ public class LevelDrawing : MonoBehaviour {
 	//Draw edge for the wall (so it looks 3D-ish)
 	public void drawIndividualWallEdge(int i) {
 		//with offset:
-		int xIs = i % 20;
-		int yIs = i / 20;
+		int xIs = i % Constants.kWidth;
+		int yIs = i / Constants.kWidth;
 
 		if(onScreenWall[i] != null) {
 			Destroy(onScreenWall[i]);
@@ -714,7 +714,7 @@ public class LevelDrawing : MonoBehaviour {
 		bool rightIsWall = true;
 		
 		// Cells past the grid's right or bottom side count as wall.
-		if(xIs < 19) {
+		if(xIs < Constants.kWidth-1) {
 			rightIsWall = (currentInfo[i+1] == 1 || (currentInfo[i+1] >= 80) && currentInfo[i+1] <= 87);
 		}
 
@@ -722,11 +722,11 @@ public class LevelDrawing : MonoBehaviour {
 		bool belowRightIsWall = true;
 		
 		// Bottom-row cells, i + 20 beyond 299, see wall below and below right.
-		if(i+20 < currentInfo.Length) {
-			belowIsWall = (currentInfo[i+20] == 1 || (currentInfo[i+20] >= 80) && currentInfo[i+20] <= 87);
+		if(i+Constants.kWidth < currentInfo.Length) {
+			belowIsWall = (currentInfo[i+Constants.kWidth] == 1 || (currentInfo[i+Constants.kWidth] >= 80) && currentInfo[i+Constants.kWidth] <= 87);
 		}
-		if(i+20+1 < currentInfo.Length) {
-			belowRightIsWall = (currentInfo[i+20+1] == 1 || (currentInfo[i+20+1] >= 80) && currentInfo[i+20+1] <= 87);
+		if(i+Constants.kWidth+1 < currentInfo.Length) {
+			belowRightIsWall = (currentInfo[i+Constants.kWidth+1] == 1 || (currentInfo[i+Constants.kWidth+1] >= 80) && currentInfo[i+Constants.kWidth+1] <= 87);
 		}
 
 		//if this run goes unchanged:
@@ -807,8 +807,8 @@ public class LevelDrawing : MonoBehaviour {
 	//Draw floor tile for open spots
 	public void drawIndividualFloor(int i) {
 		//with offset:
-		int xIs = i % 20;
-		int yIs = i / 20;
+		int xIs = i % Constants.kWidth;
+		int yIs = i / Constants.kWidth;
 
 		if(onScreenFloor[i] != null) {
 			Destroy(onScreenFloor[i]);
