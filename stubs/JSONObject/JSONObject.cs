@@ -1,5 +1,6 @@
-// Stand-in for the JSONObject reader: parses a text into a tree of JSONObjects (type, list, str,
-// n), handing on to System.Text.Json.
+// Stand-in for the JSONObject reader: parses a text into a tree of JSONObjects (type, list, keys,
+// str, n), handing on to System.Text.Json.
+using System.Collections;
 using System.Collections.Generic;
 using System.Text.Json;
 
@@ -9,6 +10,7 @@ public class JSONObject
 
 	public Type type = Type.NULL;
 	public List<JSONObject> list = new List<JSONObject>();
+	public ArrayList keys = new ArrayList();
 	public string str = string.Empty;
 	public float n;
 
@@ -29,7 +31,7 @@ public class JSONObject
 		{
 			case JsonValueKind.Object:
 				type = Type.OBJECT;
-				foreach (JsonProperty p in e.EnumerateObject()) list.Add(new JSONObject(p.Value));
+				foreach (JsonProperty p in e.EnumerateObject()) { keys.Add(p.Name); list.Add(new JSONObject(p.Value)); }
 				break;
 			case JsonValueKind.Array:
 				type = Type.ARRAY;
