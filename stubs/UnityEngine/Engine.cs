@@ -32,6 +32,17 @@ namespace UnityEngine
 			Input.Reset();
 		}
 
+		// A type of the game's scripts by its name, from whichever loaded assembly holds it.
+		internal static Type FindType(string name)
+		{
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type t = a.GetType(name);
+				if (t != null) return t;
+			}
+			return null;
+		}
+
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
 			string key = type.FullName + "." + name;

@@ -18,10 +18,7 @@ namespace UnityEngine
 		public AddComponentMenu(string menuName) { }
 	}
 
-	public class Renderer : Component
-	{
-		public bool enabled = true;
-	}
+	public class Renderer : Component { }
 
 	public class SpriteRenderer : Renderer
 	{
@@ -48,13 +45,12 @@ namespace UnityEngine
 		}
 
 		Particle[] alive = new Particle[0];
-		public bool isPlaying;
 		public Color startColor = Color.white;
 		public float startLifetime = 1;
 		public ParticleSystemSimulationSpace simulationSpace;
 
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 		public void Clear() { alive = new Particle[0]; }
 
 		public int GetParticles(Particle[] into)

@@ -62,11 +62,7 @@ namespace UnityEngine
 		public void SetActive(bool value) { active = value; }
 		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
 
-		public T GetComponent<T>() where T : class
-		{
-			foreach (Component c in components) if (c is T && !c.destroyPending) return c as T;
-			return null;
-		}
+		public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
 
 		public Component GetComponent(Type t)
 		{
@@ -90,8 +86,7 @@ namespace UnityEngine
 
 		public T[] GetComponentsInChildren<T>() where T : class
 		{
-			List<T> found = new List<T>();
-			foreach (Component c in components) if (c is T) found.Add(c as T);
+			List<T> found = new List<T>(GetComponents<T>());
 			foreach (Transform child in transform) found.AddRange(child.gameObject.GetComponentsInChildren<T>());
 			return found.ToArray();
 		}
@@ -114,10 +109,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return owner; } internal set { owner = value; } }
 		public Transform transform { get { return owner.transform; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-		public Collider2D collider2D { get { return owner.collider2D; } }
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
-		public Component GetComponent(string typeName) { return owner.GetComponent(typeName); }
 		public T[] GetComponentsInChildren<T>() where T : class { return owner.GetComponentsInChildren<T>(); }
 	}
 
@@ -257,11 +249,8 @@ namespace UnityEngine
 	{
 		public static ScriptableObject CreateInstance(string className)
 		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = a.GetType(className);
-				if (t != null && typeof(ScriptableObject).IsAssignableFrom(t)) return (ScriptableObject)Activator.CreateInstance(t);
-			}
+			Type t = Engine.FindType(className);
+			if (t != null && typeof(ScriptableObject).IsAssignableFrom(t)) return (ScriptableObject)Activator.CreateInstance(t);
 			return null;
 		}
 	}

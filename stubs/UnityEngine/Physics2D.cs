@@ -126,15 +126,7 @@ namespace UnityEngine
 		}
 
 		// The body a collider belongs to: on its own object or the nearest parent, as in Unity.
-		static Rigidbody2D Body(Component c)
-		{
-			for (Transform t = c.transform; t != null; t = t.parent)
-			{
-				Rigidbody2D rb = t.gameObject.GetComponent<Rigidbody2D>();
-				if (rb != null) return rb;
-			}
-			return null;
-		}
+		static Rigidbody2D Body(Component c) { return c.gameObject.GetComponentInParent<Rigidbody2D>(); }
 
 		// A component whose object, or a parent of it, waits to be destroyed takes no further part.
 		static bool Live(Component c)
@@ -163,7 +155,7 @@ namespace UnityEngine
 		{
 			float dt = Time.fixedDeltaTime;
 			List<Collider2D> cols = new List<Collider2D>();
-			foreach (GameObject g in Engine.scene.ToArray())
+			foreach (GameObject g in Engine.scene)
 			{
 				if (g.destroyed || !g.activeInHierarchy) continue;
 				Rigidbody2D rb = g.GetComponent<Rigidbody2D>();

@@ -49,8 +49,8 @@ public class iTween : MonoBehaviour
 	// A new tween replaces the object's older one of the same kind; a From tween jumps to its start now.
 	static void Add(GameObject target, Kind kind, Hashtable args, bool isFrom)
 	{
-		foreach (iTween old in target.GetComponentsInChildren<iTween>())
-			if (old.gameObject == target && old.kind == kind && !old.stopped) { old.stopped = true; Destroy(old); }
+		foreach (iTween old in target.GetComponents<iTween>())
+			if (old.kind == kind && !old.stopped) { old.stopped = true; Destroy(old); }
 		iTween tw = target.AddComponent<iTween>();
 		tw.kind = kind;
 		tw.args = args;

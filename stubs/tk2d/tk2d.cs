@@ -21,17 +21,16 @@ public class tk2dClippedSprite : MonoBehaviour
 
 public class tk2dUIManager : MonoBehaviour
 {
-	// The project's tk2dUITime lives in the game's scripts, which this library cannot name.
-	static void CallUITime(string method)
+	// The project's tk2dUITime lives in the game's scripts, which this library cannot name; its
+	// Update is looked up once.
+	MethodInfo uiTimeUpdate;
+
+	void Start()
 	{
-		foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-		{
-			Type t = a.GetType("tk2dUITime");
-			if (t != null) { t.GetMethod(method).Invoke(null, null); return; }
-		}
+		Type t = Engine.FindType("tk2dUITime");
+		t.GetMethod("Init").Invoke(null, null);
+		uiTimeUpdate = t.GetMethod("Update");
 	}
 
-	void Start() { CallUITime("Init"); }
-
-	void Update() { CallUITime("Update"); }
+	void Update() { uiTimeUpdate.Invoke(null, null); }
 }
