@@ -9,7 +9,7 @@ public static class Loader
 {
 	// Types whose fields get a child object carrying one of them.
 	static readonly Type[] carried = { typeof(UIWidget), typeof(Renderer), typeof(ParticleSystem), typeof(AudioSource), typeof(TextMesh),
-		typeof(UIInput), typeof(UIScrollView), typeof(UIAtlas), typeof(Collider), typeof(Collider2D) };
+		typeof(UIInput), typeof(UIScrollView), typeof(UIAtlas), typeof(Collider) };
 
 	public static GameObject Make(string name, Transform parent, params Type[] components)
 	{
@@ -19,7 +19,7 @@ public static class Loader
 		return g;
 	}
 
-	// Fills every empty public field of c: an array or list with an empty one, a GameObject or Transform with a new child named after the
+	// Fills every empty public field of c: an array or list with an empty one, a GameObject with a new child named after the
 	// field, a widget, renderer, particle system, audio source… with a child carrying one, an art
 	// asset with a blank placeholder, and a field of a scene component's type with what scene gives
 	// (the k-th field of one type gets the k-th such component; scene is null for prefabs).
@@ -35,7 +35,6 @@ public static class Loader
 			if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
 			else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
 			else if (t == typeof(GameObject)) f.SetValue(c, Make(f.Name, c.transform));
-			else if (t == typeof(Transform)) f.SetValue(c, Make(f.Name, c.transform).transform);
 			else if (Array.Exists(carried, x => x.IsAssignableFrom(t))) f.SetValue(c, Make(f.Name, c.transform, t).GetComponent(t));
 			else if (t == typeof(Sprite) || t == typeof(Material) || t == typeof(TextAsset))
 			{

@@ -80,7 +80,7 @@ public static class Prefabs
 	// Tiles/Player and Tiles/Proton (codes 4-9).
 	static void Nuclei()
 	{
-		Reg("Tiles/Player", Nucleus("Player", true), typeof(WalkingAround));
+		Reg("Tiles/Player", Nucleus("Player", true));
 		Reg("Tiles/Proton", Nucleus("Proton", false));
 	}
 

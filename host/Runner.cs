@@ -42,12 +42,24 @@ public class Runner
 		for (int i = 0; i < n; i++) Engine.Frame();
 	}
 
+	// The components of type T on active objects, in the order made.
+	public static IEnumerable<T> Live<T>() where T : class
+	{
+		return Engine.Scene.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>());
+	}
+
+	// A board position as (column, row), the centre of a cell giving whole numbers.
+	public static Vector2 CellOf(Vector3 p)
+	{
+		return new Vector2((p.x - Constants.kMinXBoard) * 1.5f - 0.5f, (p.y - Constants.kMinYBoard) * 1.5f - 0.5f);
+	}
+
 	// OBJ is Type or Type#N: the N-th active component of that type, in the order made.
 	public static Component Find(string obj)
 	{
 		string[] parts = obj.Split('#');
 		int n = parts.Length > 1 ? int.Parse(parts[1]) : 0;
-		return Engine.Scene.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Component>())
+		return Live<Component>()
 			.Where(c => c.GetType().Name == parts[0]).Skip(n).FirstOrDefault();
 	}
 
@@ -79,7 +91,6 @@ public class Runner
 	{
 		string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0 || words[0].StartsWith("#")) return true;
-		GameLoop gl = scene.Get<GameLoop>();
 		switch (words[0])
 		{
 			case "wait": Frames(float.Parse(words[1])); break;
@@ -98,6 +109,7 @@ public class Runner
 			case "mouse": Input.mousePosition = new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0); break;
 			case "down":
 				Input.SetMouseButton(true);
+				GameLoop gl = scene.Get<GameLoop>();
 				if (!Physics2D.AnyColliderUnderPointer() && gl.gameObject.activeInHierarchy && gl.playing && gl.nArray.Count > 0) gl.touchCaught();
 				Engine.Frame();
 				break;
@@ -117,7 +129,7 @@ public class Runner
 
 	void Board(int[] cells)
 	{
-		for (int row = 14; row >= 0; row--) output.WriteLine("  " + new string(Enumerable.Range(0, 20).Select(col => Cell(cells[row * 20 + col])).ToArray()));
+		for (int row = Constants.kHeight - 1; row >= 0; row--) output.WriteLine("  " + new string(Enumerable.Range(0, Constants.kWidth).Select(col => Cell(cells[row * Constants.kWidth + col])).ToArray()));
 	}
 
 	public void Show()
@@ -131,9 +143,9 @@ public class Runner
 			("invalid", mc.invalidScreen.gameObject), ("copied", mc.shareScreen.copyBar.gameObject), ("palette", gl.EditScreen),
 			("serverError", mc.sc.errorScreen), ("serverLoading", mc.sc.loadingScreen) };
 		output.WriteLine("screens: " + string.Join(" ", screens.Where(s => s.Item2.activeInHierarchy).Select(s => s.Item1)));
-		foreach (Instruction i in Engine.Scene.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Instruction>()))
+		foreach (Instruction i in Live<Instruction>())
 			output.WriteLine("lesson: " + i.gameObject.name.Replace("(Clone)", string.Empty));
-		if (gl.gameObject.activeInHierarchy && gl.ld.currentInfo != null && gl.ld.currentInfo.Length == 300 && (gl.nArray.Count > 0 || gl.instructionsActive))
+		if (gl.gameObject.activeInHierarchy && gl.ld.currentInfo != null && gl.ld.currentInfo.Length == Constants.kWidth * Constants.kHeight && (gl.nArray.Count > 0 || gl.instructionsActive))
 		{
 			output.WriteLine("level: round " + gl.catNow + " number " + gl.levelNow + (gl.instructionsActive ? " (lesson)" : string.Empty));
 			output.WriteLine("title: " + gl.titleText.text);
@@ -144,15 +156,14 @@ public class Runner
 			Board(gl.ld.currentInfo);
 			foreach (Nucleus n in gl.nArray.Where(n => n != null))
 			{
-				Vector3 p = n.transform.position;
-				float col = (p.x - Constants.kMinXBoard) * 1.5f - 0.5f, row = (p.y - Constants.kMinYBoard) * 1.5f - 0.5f;
+				Vector2 cell = CellOf(n.transform.position);
 				output.WriteLine(string.Format("{0}: cell ({1:F1}, {2:F1}) protons {3} electrons {4} muons {5}{6}", n.isPlayer ? "player" : "nucleus",
-					col, row, n.protonCount, n.electronCount, n.muonCount, n.boundTo != null ? " bonded" : string.Empty));
+					cell.x, cell.y, n.protonCount, n.electronCount, n.muonCount, n.boundTo != null ? " bonded" : string.Empty));
 			}
 		}
 		if (mc.editorScreen.gameObject.activeInHierarchy) Board(mc.editorScreen.getMap());
-		foreach (UIInput i in Engine.Scene.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<UIInput>())) output.WriteLine("input " + i.gameObject.name + ": " + i.value.Replace("\n", " / "));
-		foreach (FloatingOrb o in Engine.Scene.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<FloatingOrb>()))
+		foreach (UIInput i in Live<UIInput>()) output.WriteLine("input " + i.gameObject.name + ": " + i.value.Replace("\n", " / "));
+		foreach (FloatingOrb o in Live<FloatingOrb>())
 			output.WriteLine(("orb " + o.myVal + ": " + o.orbSprite.spriteName + (o.frontSprite.gameObject.activeInHierarchy ? " " + o.frontSprite.spriteName : string.Empty)
 				+ (o.textText.gameObject.activeInHierarchy ? " " + o.textText.text : string.Empty)).TrimEnd() + (o.myColl.enabled ? string.Empty : " (dimmed)"));
 		foreach (GameObject g in Engine.Scene.Where(g => g.activeInHierarchy).ToList())

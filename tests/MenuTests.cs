@@ -5,8 +5,6 @@ using Xunit;
 
 public class MenuTests
 {
-	static Nucleus Player(Play p) { return p.Get<GameLoop>().nArray.First(n => n.isPlayer); }
-
 	[Fact]
 	public void TheRoundMapHintsABeginnerAndOpensAnUnbeatenRoundsFirstLevel()
 	{
@@ -46,13 +44,13 @@ public class MenuTests
 	{
 		Play p = new Play();
 		p.Run("press MenuControl levelHit 0 1");
-		float start = Player(p).transform.position.x;
+		float start = p.Player().transform.position.x;
 		Assert.Contains("path marker", p.Run("mouse 845 384;down;wait 1;show;up"));
-		Assert.True(Player(p).transform.position.x > start + 0.5f);
+		Assert.True(p.Player().transform.position.x > start + 0.5f);
 		p.Run("press GameLoop strangeControlHit;mouse 512 384;down;up");
-		start = Player(p).transform.position.x;
+		start = p.Player().transform.position.x;
 		p.Run("mouse 300 384;down;mouse 500 384;wait 1;up");
-		Assert.True(Player(p).transform.position.x > start + 0.5f);
+		Assert.True(p.Player().transform.position.x > start + 0.5f);
 	}
 
 	[Fact]
@@ -118,7 +116,7 @@ public class MenuTests
 		Assert.Equal(4, gl.levelNow);
 		p.Run("key o;press GameLoop prevHit");
 		Assert.Equal(2, gl.levelNow);
-		Nucleus before = Player(p);
+		Nucleus before = p.Player();
 		p.Run("key r");
 		Assert.True(before == null);
 		Assert.Equal(2, gl.levelNow);

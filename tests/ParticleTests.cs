@@ -15,15 +15,6 @@ public class ParticleTests
 		return p;
 	}
 
-	static Nucleus Player(Play p) { return p.Get<GameLoop>().nArray.First(n => n.isPlayer); }
-
-	static float Column(Nucleus n) { return (n.transform.position.x - Constants.kMinXBoard) * 1.5f - 0.5f; }
-
-	static T[] Live<T>() where T : Component
-	{
-		return Engine.Scene.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
-	}
-
 	[Fact]
 	public void GunsFireNucleiCatchAndWallsTake()
 	{
@@ -34,7 +25,7 @@ public class ParticleTests
 		Assert.Equal(new[] { 0f, 0.5f }, guns.Select(g => g.percentMuon).OrderBy(m => m));
 		p.Run("wait 1.5");
 		Assert.Single(gl.eArray);
-		Nucleus player = Player(p);
+		Nucleus player = p.Player();
 		Assert.Equal(0, player.electronCount);
 		p.Run("wait 2.5");
 		Assert.Equal(1, player.electronCount);
@@ -48,7 +39,7 @@ public class ParticleTests
 		// The gun fires left along the row above the player.
 		Play p = Open(new Play(), 170, 32);
 		p.Run("wait 7");
-		Assert.Equal(1, Player(p).electronCount);
+		Assert.Equal(1, p.Player().electronCount);
 	}
 
 	[Fact]
@@ -60,7 +51,7 @@ public class ParticleTests
 		Assert.True(gl.theAttractor.gameObject.activeSelf);
 		Assert.True(gl.theAttractor.p.startColor.g > gl.theAttractor.p.startColor.r);
 		p.Run("wait 1");
-		Assert.NotNull(Player(p).boundTo);
+		Assert.NotNull(p.Player().boundTo);
 		Assert.Contains("sound: moleculeDestroyedSound", p.Run("hold left;wait 1;release left"));
 
 		// A muon shared with a bare proton pulls the two into one helium nucleus.
@@ -75,7 +66,7 @@ public class ParticleTests
 		// weaker curve.
 		Open(p, 143, 5, 146, 9);
 		p.Run("wait 0.1");
-		Player(p).addEnergy(10);
+		p.Player().addEnergy(10);
 		p.Run("wait 0.1");
 		gl.nArray.ForEach(n => n.theRB.velocity = Vector2.zero);
 		typeof(GameLoop).GetMethod("FixedUpdate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gl, null);
@@ -88,20 +79,20 @@ public class ParticleTests
 		// A violet then an orange token.
 		Play p = Open(new Play(), 143, 5, 146, 22, 147, 23);
 		p.Run("hold right;wait 1");
-		Assert.Equal(new float[] { 0, 0, 1, 0, 0 }, Player(p).electronStates);
-		Assert.Equal(2, Live<SingleBeam>().Length);
-		Assert.Contains(Live<singleLaserBeam>(), b => b.violetBeam.activeSelf);
-		Assert.Contains(Live<singleLaserBeam>(), b => b.orangeBeam.activeSelf);
+		Assert.Equal(new float[] { 0, 0, 1, 0, 0 }, p.Player().electronStates);
+		Assert.Equal(2, Runner.Live<SingleBeam>().Count());
+		Assert.Contains(Runner.Live<singleLaserBeam>(), b => b.violetBeam.activeSelf);
+		Assert.Contains(Runner.Live<singleLaserBeam>(), b => b.orangeBeam.activeSelf);
 
 		// The laser button's shot goes to the nanosphere, whose beam gives it to the player.
 		Open(p, 143, 5, 144, 90, 146, 11);
 		NanoSphere sphere = p.Get<GameLoop>().sphereArray[0];
 		p.Run("hold right;wait 0.3");
 		Assert.True(sphere.isOn);
-		Assert.Equal(1, Player(p).electronStates[0]);
+		Assert.Equal(1, p.Player().electronStates[0]);
 		p.Run("wait 0.7");
 		Assert.True(sphere.impotent);
-		Assert.Equal(1, Player(p).electronStates[1]);
+		Assert.Equal(1, p.Player().electronStates[1]);
 	}
 
 	[Fact]
@@ -111,12 +102,12 @@ public class ParticleTests
 		int[] filters = { 248, 81, 48, 83, 252, 85, 52, 87 };
 		Play p = Open(new Play(), filters);
 		p.Run("hold right;wait 3");
-		Assert.InRange(Column(Player(p)), 8.5f, 11.5f);
+		Assert.InRange(Runner.CellOf(p.Player().transform.position).x, 8.5f, 11.5f);
 
 		Open(p, filters.Concat(new[] { 143, 5, 145, 8 }).ToArray());
 		p.Run("wait 0.2;hold right;wait 3");
-		Assert.NotNull(Player(p).boundTo);
-		Assert.InRange(Column(Player(p)), 5.5f, 7.5f);
+		Assert.NotNull(p.Player().boundTo);
+		Assert.InRange(Runner.CellOf(p.Player().transform.position).x, 5.5f, 7.5f);
 	}
 
 	[Fact]
@@ -134,7 +125,7 @@ public class ParticleTests
 		Assert.False(gl.sArray[1].isOn);
 		Assert.Equal(wire.offColor, wire.mySR.color);
 		Assert.True(gl.SwitchAOffLayer.activeSelf);
-		Assert.InRange(Column(Player(p)), 8, 9.5f);
+		Assert.InRange(Runner.CellOf(p.Player().transform.position).x, 8, 9.5f);
 
 		// A group of one switch is complete as soon as it is held, and stays on.
 		Open(p, gate.Concat(new[] { 146, 51 }).ToArray());
@@ -142,7 +133,7 @@ public class ParticleTests
 		Assert.False(gl.SwitchAOffLayer.activeSelf);
 		Assert.True(gl.sArray[0].isOn && gl.sArray[0].permHit);
 		Assert.True(gl.ld.wt.allTheWires.All(w => w.mySR.color.Equals(w.onColor)));
-		Assert.True(Column(Player(p)) > 11);
+		Assert.True(Runner.CellOf(p.Player().transform.position).x > 11);
 	}
 
 	// The rules, on the protons of an opened level, by cell; no frame runs after it opens.

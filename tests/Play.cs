@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 // Runs the host's scene and command runner as the program does, on a fresh progress file.
@@ -29,4 +30,6 @@ public class Play
 	}
 
 	public T Get<T>(int k = 0) where T : Component { return scene.Get<T>(k); }
+
+	public Nucleus Player() { return Get<GameLoop>().nArray.First(n => n.isPlayer); }
 }
